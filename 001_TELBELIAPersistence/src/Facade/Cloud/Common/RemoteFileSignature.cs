@@ -1,0 +1,19 @@
+using TELBELIA.DomainModel.Cloud.Common;
+using System;
+
+namespace TELBELIA.Persistence.Facade.Cloud.Common
+{
+    public class RemoteFileSignature
+    {
+        public int PageNumber { get; set; }
+        public int? RemoteUserId { get; set; }
+        public string Name { get; set; }
+        public DateTime Date { get; set; }
+        public bool IsSigned { get; set; }
+        public string Title { get; set; }
+        public string SignPlace { get; set; }
+        public string DatePlace { get; set; }
+        public string NamePlace { get; set; }
+        public string InitialsPlace { get; set; }
+    }
+}

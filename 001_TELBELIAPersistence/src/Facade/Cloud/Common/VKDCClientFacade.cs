@@ -1,0 +1,9 @@
+using DBMapper;
+using TELBELIA.DomainModel.Cloud.Common;
+
+namespace TELBELIA.Persistence.Facade.Cloud.Common
+{
+    public class VKDCClientFacade : BaseReadFacade<VKDCClient>
+    {
+    }
+}

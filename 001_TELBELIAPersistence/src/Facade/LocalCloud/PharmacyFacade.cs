@@ -1,0 +1,11 @@
+using DBMapper;
+using TELBELIA.DomainModel.LocalCloud;
+using TELBELIA.Utilities;
+
+namespace TELBELIA.Persistence.Facade.LocalCloud
+{
+	public class PharmacyFacade : BaseReadFacade<Pharmacy>
+	{
+
+	}
+}

@@ -1,0 +1,11 @@
+namespace TELBELIA.Persistence.Forms.Cloud.Common
+{
+  public enum AddClientResult
+  {
+    None,
+
+    CreateBoth,
+    CreateLocal,
+    CreateRemote,
+  }
+}

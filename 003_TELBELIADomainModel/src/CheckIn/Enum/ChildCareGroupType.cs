@@ -1,0 +1,9 @@
+using System;
+
+namespace TELBELIA.DomainModel.CheckIn.Enum
+{
+    public enum ChildCareGroupType
+    {
+        PreK = 4
+    }
+}

@@ -1,0 +1,7 @@
+namespace TELBELIA.DomainModel.CheckIn
+{
+    public enum SignInType
+    {
+        In = 1, Out = 0
+    }
+}

@@ -1,0 +1,8 @@
+namespace TELBELIA.DomainModel.Cloud
+{
+    public class CloudBaseResponse
+    {
+        public bool Ok { get; set; }
+        public string Response { get; set; }
+    }
+}
