@@ -109,7 +109,7 @@ namespace TELBELIA.DomainModel
         Minute15 = 4,
     }
 
-    public enum ScheduleType
+    public enum BillingScheduleType
     {
         EVNENIA = 1,
         PCS = 2,

@@ -6,7 +6,6 @@ using Newtonsoft.Json.Linq;
 
 using DBMapper;
 using TELBELIA.DomainModel.Common;
-using TELBELIA.Utils;
 
 namespace TELBELIA.DomainModel.Cloud.Common {
   public class RemoteFile {

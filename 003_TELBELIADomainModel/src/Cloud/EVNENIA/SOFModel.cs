@@ -7,7 +7,6 @@ using Newtonsoft.Json.Linq;
 
 using DBMapper;
 using TELBELIA.DomainModel.Common;
-using TELBELIA.Utils;
 
 namespace TELBELIA.DomainModel.Cloud.EVNENIA {
     [JsonObject(MemberSerialization.OptIn)]
