@@ -1,0 +1,251 @@
+-- TELBELIA schema (MariaDB): the tables the program's code uses, columns as the entity maps name them.
+-- telbelia_global is the cloud database; telbelia_dep1 is the department's local database.
+CREATE DATABASE IF NOT EXISTS telbelia_global;
+CREATE DATABASE IF NOT EXISTS telbelia_dep1;
+CREATE DATABASE IF NOT EXISTS telbelia_local;
+CREATE DATABASE IF NOT EXISTS personal;
+CREATE DATABASE IF NOT EXISTS pss;
+
+CREATE TABLE IF NOT EXISTS telbelia_global.department (
+  `DepartmentId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `UniqueId` VARCHAR(255) NULL,
+  `Title` VARCHAR(255) NULL,
+  `ParentId` INT NULL,
+  `Database` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.lookupvalue (
+  `LookupValueId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `LookupTypeId` INT NOT NULL DEFAULT 0,
+  `Value` VARCHAR(255) NULL,
+  `Abbreviation` VARCHAR(255) NULL,
+  `Sort` INT NULL,
+  `DepartmentId` INT NULL,
+  `ParentLookupValueId` INT NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.lockinprovider (
+  `LockInProviderId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Phone` VARCHAR(255) NULL,
+  `Address1` VARCHAR(255) NULL,
+  `Address2` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `ParentLockInProviderId` INT NULL,
+  `ShortName` VARCHAR(255) NULL,
+  `ReferenceNumber` VARCHAR(255) NULL,
+  `IsUsedForScreeningForm` TINYINT(1) NOT NULL DEFAULT 0,
+  `ProviderTypeId` INT NOT NULL DEFAULT 0,
+  `Fax` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  `Alias` VARCHAR(255) NULL,
+  `DbId` INT NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.CaseManager (
+  `CaseManagerId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Phone` VARCHAR(255) NULL,
+  `Fax` VARCHAR(255) NULL,
+  `PhoneExt` VARCHAR(255) NULL,
+  `FaxExt` VARCHAR(255) NULL,
+  `EMail` VARCHAR(255) NULL,
+  `CellPhone` VARCHAR(255) NULL,
+  `DepartmentId` INT NULL,
+  `ProviderId` INT NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.dataformdefinition (
+  `DataFormDefinitionId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `GroupCode` VARCHAR(255) NULL,
+  `FormCode` VARCHAR(255) NULL,
+  `Title` VARCHAR(255) NULL,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
+  `IsPackage` TINYINT(1) NOT NULL DEFAULT 0,
+  `ParentDefinitionId` INT NULL,
+  `UseEffectiveDate` TINYINT(1) NOT NULL DEFAULT 0,
+  `UseExpiredDate` TINYINT(1) NOT NULL DEFAULT 0,
+  `IsRequired` TINYINT(1) NOT NULL DEFAULT 0,
+  `PackageId` INT NULL,
+  `IsList` TINYINT(1) NOT NULL DEFAULT 0,
+  `ReferenceId` INT NULL,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.dataformfielddefinition (
+  `DataFormFieldDefinitionId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `DataFormDefinitionId` INT NOT NULL DEFAULT 0,
+  `DataType` VARCHAR(255) NULL,
+  `Title` VARCHAR(255) NULL,
+  `Code` VARCHAR(255) NULL,
+  `ParentCode` VARCHAR(255) NULL,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
+  `Sort` INT NOT NULL DEFAULT 0,
+  `DefaultValue` VARCHAR(255) NULL,
+  `Format` VARCHAR(255) NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.v_allclients (
+  `RemoteId` INT NULL,
+  `SourceId` INT NOT NULL DEFAULT 0,
+  `DB` VARCHAR(255) NULL,
+  `Firstname` VARCHAR(255) NULL,
+  `Middlename` VARCHAR(255) NULL,
+  `Lastname` VARCHAR(255) NULL,
+  `LegalAddress1` VARCHAR(255) NULL,
+  `Phone1` VARCHAR(255) NULL,
+  `Phone2` VARCHAR(255) NULL,
+  `PhoneExt1` VARCHAR(255) NULL,
+  `PhoneExt2` VARCHAR(255) NULL,
+  `LegalApt` VARCHAR(255) NULL,
+  `LegalCity` VARCHAR(255) NULL,
+  `LegalState` VARCHAR(255) NULL,
+  `LegalZip` VARCHAR(255) NULL,
+  `Address1` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  `State` VARCHAR(255) NULL,
+  `Apt` VARCHAR(255) NULL,
+  `BirthDate` DATETIME NULL,
+  `LegalBirthday` DATETIME NULL,
+  `MaritalId` INT NULL,
+  `Race` INT NULL,
+  `SexId` INT NULL,
+  `SSNCode` VARCHAR(255) NULL,
+  `Medicaid` VARCHAR(255) NULL,
+  `DoctorName` VARCHAR(255) NULL,
+  `DoctorUpin` VARCHAR(255) NULL,
+  `DoctorPhone` VARCHAR(255) NULL,
+  `PharmacyName` VARCHAR(255) NULL,
+  `PharmacyPhone` VARCHAR(255) NULL,
+  `Hospital1` VARCHAR(255) NULL,
+  `Hospital2` VARCHAR(255) NULL,
+  `Location` VARCHAR(255) NULL,
+  `Transportation` VARCHAR(255) NULL,
+  `UserName` VARCHAR(255) NULL,
+  `DateRecord` DATETIME NULL,
+  `CountyId` INT NULL,
+  `LegalCountyId` INT NULL,
+  `MapAddress` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.node_task (
+  `TaskId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Title` VARCHAR(255) NULL,
+  `Script` VARCHAR(255) NULL,
+  `Arguments` VARCHAR(255) NULL,
+  `Files` VARCHAR(255) NULL,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.clientmedicationline (
+  `ClientMedicationLineId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `ClientMedicationId` INT NOT NULL DEFAULT 0,
+  `Dose` VARCHAR(255) NULL,
+  `Route` VARCHAR(255) NULL,
+  `Comment` VARCHAR(255) NULL,
+  `Control` TINYINT(1) NOT NULL DEFAULT 0,
+  `Name` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.vmedicaldose (
+  `VDoseId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.vmedication (
+  `VMedicationId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.vmedicalroute (
+  `VRouteId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.file (
+  `FileId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `UniqueId` VARCHAR(255) NULL,
+  `FileName` VARCHAR(255) NULL,
+  `Extension` VARCHAR(255) NULL,
+  `Size` INT NOT NULL DEFAULT 0,
+  `Compression` INT NULL,
+  `Encryption` INT NULL,
+  `Title` VARCHAR(255) NULL,
+  `Date` DATETIME NULL,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
+  `FilePackageId` INT NULL,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL,
+  `Section` INT NOT NULL DEFAULT 0,
+  `GroupKey` VARCHAR(255) NULL,
+  `GroupId` INT NULL
+);
+CREATE TABLE IF NOT EXISTS personal.chart_types (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Sort` INT NOT NULL DEFAULT 0,
+  `Optional` TINYINT(1) NOT NULL DEFAULT 0,
+  `Permissions` VARCHAR(255) NULL,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
+  `Reminder` TINYINT(1) NOT NULL DEFAULT 0,
+  `Title` VARCHAR(255) NULL,
+  `text_value` TINYINT(1) NOT NULL DEFAULT 0,
+  `expire_date` TINYINT(1) NOT NULL DEFAULT 0,
+  `expire_period` INT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS personal.chart_items (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `employee` INT UNSIGNED NOT NULL DEFAULT 0,
+  `userrecord` INT NOT NULL DEFAULT 0,
+  `DateRecord` DATETIME NULL,
+  `Value` VARCHAR(255) NULL,
+  `Expired` DATETIME NULL,
+  `type` INT NOT NULL DEFAULT 0,
+  `Required` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS personal.chart_type_group (
+  `ChartTypeGroupId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `DepartmentId` INT NULL
+);
+CREATE TABLE IF NOT EXISTS personal.chart_type_index (
+  `ChartTypeIndexId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `ChartTypeId` INT NOT NULL DEFAULT 0,
+  `ChartTypeGroupId` INT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS personal.dep_application (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Date` DATETIME NULL,
+  `training` INT NULL,
+  `employee` INT NOT NULL DEFAULT 0,
+  `department` INT NOT NULL DEFAULT 0,
+  `training_date` DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS personal.vCheckInEmployees (
+  `Id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `FirstName` VARCHAR(255) NULL,
+  `LastName` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS personal.handpunch_signs (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `employee` INT NOT NULL DEFAULT 0,
+  `daterec` DATETIME NULL,
+  `location` INT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS pss.vsvform (
+  `UID` BIGINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `EmployeeId` INT NULL,
+  `ClientId` INT NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL,
+  `NurseId` INT NULL,
+  `NurseName` VARCHAR(255) NULL,
+  `RemoteId` INT NOT NULL DEFAULT 0,
+  `PublishId` VARCHAR(255) NULL,
+  `ServiceTypeId` INT NOT NULL DEFAULT 0
+);
