@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using MySqlConnector;
+using TELBELIA.RemoteServer;
+using Xunit;
+
+namespace TELBELIA.Tests
+{
+    /// <summary>Job 9 on this machine's MariaDB: Manager.Drivers.ImportTransportDrivers and Provider.All.</summary>
+    public class RemoteServerTests
+    {
+        const string Settings = "Server=127.0.0.1;Port=3306;User Id=telbelia;Password=telbelia;Database=";
+
+        public RemoteServerTests()
+        {
+            // as the program's Main does: the local connection and the remote server, both on 127.0.0.1
+            CMN.Adapt.ConnectionString = Settings + "personal";
+            RemoteServer.Environment.Configure(Settings + "telbelia_local");
+        }
+
+        [Fact]
+        public void ImportTransportDriversAddsTheDepartment4EmployeesNotYetDriversOnce()
+        {
+            // ours (SSN 977-07-*): A and B in department 4, A already a driver; C in department 5
+            Exec("insert into personal.employees (LastName, FirstName, SSN) values ('Test','A','977-07-0001'),('Test','B','977-07-0002'),('Test','C','977-07-0003')");
+            Exec("insert into personal.dep_enroll (employee, department) select id, if(SSN='977-07-0003', 5, 4) from personal.employees where SSN like '977-07-%'");
+            Exec("insert into telbelia_local.drivers (ssn, firstname, lastname) values ('977-07-0001','A','Test')");
+            var lastDriver = Column("select coalesce(max(id), 0) from telbelia_local.drivers")[0];
+            var added = "select ssn from telbelia_local.drivers where id > " + lastDriver;
+            try
+            {
+                var expected = Column("select e.ssn from personal.employees e inner join personal.dep_enroll dep on dep.employee = e.id " +
+                                      "where dep.department=4 and not exists (select 1 from telbelia_local.drivers d where d.ssn <=> e.ssn)");
+                Assert.Contains("977-07-0002", expected);
+
+                string error = null;
+                Assert.True(Manager.Drivers.ImportTransportDrivers(ref error), error);
+                Assert.Equal(expected.OrderBy(s => s), Column(added).OrderBy(s => s));
+                Assert.Equal(new[] { "B Test" }, Column("select concat(firstname, ' ', lastname) from telbelia_local.drivers where ssn = '977-07-0002'"));
+
+                Assert.True(Manager.Drivers.ImportTransportDrivers(ref error), error);
+                Assert.Equal(expected.Count, Column(added).Count);
+            }
+            finally
+            {
+                Exec("delete from telbelia_local.drivers where id > " + lastDriver + " or ssn like '977-07-%'");
+                Exec("delete dep from personal.dep_enroll dep inner join personal.employees e on e.id = dep.employee where e.SSN like '977-07-%'");
+                Exec("delete from personal.employees where SSN like '977-07-%'");
+            }
+        }
+
+        [Fact]
+        public void ProviderAllReadsTheProvidersFields()
+        {
+            var fields = new Dictionary<string, Func<Provider, object>>
+            {
+                ["ProviderId"] = p => p.ProviderId.ToString(), ["Name"] = p => p.Name, ["Description"] = p => p.Description,
+                ["Address"] = p => p.Address, ["Address2"] = p => p.Address2, ["City"] = p => p.City, ["State"] = p => p.State,
+                ["Zip"] = p => p.Zip, ["REF"] = p => p.REF, ["MCD"] = p => p.MCD, ["NPI"] = p => p.NPI, ["BSE"] = p => p.BSE,
+            };
+            var rows = Column("select concat_ws('|', " + string.Join(", ", fields.Keys.Select(f => "coalesce(" + f + ", '')")) + ") from telbelia_global.provider");
+
+            var all = Provider.All;
+            Assert.NotEmpty(all);
+            Assert.Equal(rows.OrderBy(r => r), all.Select(p => string.Join("|", fields.Values.Select(f => f(p) ?? ""))).OrderBy(r => r));
+        }
+
+        static void Exec(string sql)
+        {
+            using (var conn = new MySqlConnection(Settings + "personal"))
+            {
+                conn.Open();
+                new MySqlCommand(sql, conn).ExecuteNonQuery();
+            }
+        }
+
+        static List<string> Column(string sql)
+        {
+            var values = new List<string>();
+            using (var conn = new MySqlConnection(Settings + "personal"))
+            {
+                conn.Open();
+                using (var reader = new MySqlCommand(sql, conn).ExecuteReader())
+                    while (reader.Read()) values.Add(reader.IsDBNull(0) ? null : Convert.ToString(reader.GetValue(0)));
+            }
+            return values;
+        }
+    }
+}
