@@ -11,3 +11,17 @@ INSERT IGNORE INTO personal.chart_types (id, Sort, Optional, Permissions, IsActi
 
 INSERT IGNORE INTO personal.chart_type_group (ChartTypeGroupId, Name, DepartmentId) VALUES (1, 'Drivers', 1);
 INSERT IGNORE INTO personal.chart_type_index (ChartTypeIndexId, ChartTypeId, ChartTypeGroupId) VALUES (1, 2, 1);
+
+-- three employees, the first two enrolled in department 4 (transport)
+INSERT IGNORE INTO personal.employees (id, LastName, FirstName, SSN) VALUES
+  (1, 'Adams', 'John', '900-00-0001'),
+  (2, 'Baker', 'Mary', '900-00-0002'),
+  (3, 'Clark', 'Paul', '900-00-0003');
+
+INSERT IGNORE INTO personal.dep_enroll (id, Date, employee, department, Title) VALUES
+  (1, '2024-01-02', 1, 4, 'Driver'),
+  (2, '2024-01-02', 2, 4, 'Driver');
+
+INSERT IGNORE INTO telbelia_global.provider (ProviderId, Name, Description, Address, Address2, City, State, Zip, REF, MCD, NPI, BSE) VALUES
+  (1, 'Telbelia Transport', 'Non-emergency medical transportation', '100 Main Street', 'Suite 2', 'Springfield', 'IL', '62701',
+   'REF0001', '1234567', '1234567893', 'BSE01');
