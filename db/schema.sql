@@ -249,6 +249,79 @@ CREATE TABLE IF NOT EXISTS pss.vsvform (
   `PublishId` VARCHAR(255) NULL,
   `ServiceTypeId` INT NOT NULL DEFAULT 0
 );
+CREATE TABLE IF NOT EXISTS telbelia_global.user (
+  `UserId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Email` VARCHAR(255) NULL,
+  `Password` VARCHAR(255) NULL,
+  `Initials` VARCHAR(255) NULL,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.role (
+  `RoleId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Uniqueid` VARCHAR(255) NULL,
+  `DepartmentId` INT NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.userroleindex (
+  `UserRoleIndexId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `UserId` INT NOT NULL DEFAULT 0,
+  `RoleId` INT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.client (
+  `ClientId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Medicaid` VARCHAR(255) NULL,
+  `SSNCode` VARCHAR(255) NULL,
+  `LegalFirstName` VARCHAR(255) NULL,
+  `LegalLastName` VARCHAR(255) NULL,
+  `LegalMiddleName` VARCHAR(255) NULL,
+  `FirstName` VARCHAR(255) NULL,
+  `LastName` VARCHAR(255) NULL,
+  `MiddleName` VARCHAR(255) NULL,
+  `BirthDate` DATETIME NULL,
+  `Sex` INT NULL,
+  `Race` INT NULL,
+  `Marital` INT NULL,
+  `EligibilityInfo` VARCHAR(255) NULL,
+  `EligibilityStatus` INT NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.clientpa (
+  `ClientPAId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Medicaid` VARCHAR(255) NULL,
+  `PANumber` VARCHAR(255) NULL,
+  `ProviderName` VARCHAR(255) NULL,
+  `StartDate` DATETIME NULL,
+  `EndDate` DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_dep1.users (
+  `UserId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Password` VARCHAR(255) NULL,
+  `Email` VARCHAR(255) NULL,
+  `Initials` VARCHAR(255) NULL,
+  `Roles` VARCHAR(255) NULL,
+  `RemoteUserId` INT NULL,
+  `IsHidden` TINYINT(1) NOT NULL DEFAULT 0
+);
+CREATE TABLE IF NOT EXISTS telbelia_dep1.clients (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `remoteId` INT NULL,
+  `FirstName` VARCHAR(255) NULL,
+  `LastName` VARCHAR(255) NULL,
+  `MiddleName` VARCHAR(255) NULL,
+  `Medicaid` VARCHAR(255) NULL,
+  `SSN` VARCHAR(255) NULL,
+  `DOB` DATETIME NULL,
+  `SexId` INT NULL,
+  `RaceId` INT NULL,
+  `MaritalId` INT NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_dep1.clientactivity (
+  `ClientActivityId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `ClientId` INT NOT NULL DEFAULT 0,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
+  `Date` DATETIME NULL
+);
 -- personal.employees as CommonEmployee maps it (D/Personal/CommonEmployee.cs)
 CREATE TABLE IF NOT EXISTS personal.employees (
   id            INT UNSIGNED NOT NULL AUTO_INCREMENT,

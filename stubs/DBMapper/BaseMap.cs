@@ -129,3 +129,4 @@ namespace DBMapper
 
 namespace DBMapper.Attributes { internal static class Namespace { } }
 namespace DBMapper.InnerKeeper { internal static class Namespace { } }
+namespace DBMapper.Linq { internal static class Namespace { } }

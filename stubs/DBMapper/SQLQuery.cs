@@ -96,6 +96,16 @@ namespace DBMapper
                     case "Contains": return Side(call.Object, x) + " LIKE " + Parameter("%" + text + "%");
                 }
             }
+            if (e is MethodCallExpression contains && contains.Method.Name == "Contains" && contains.Method.DeclaringType != typeof(string))
+            {
+                var column = contains.Arguments.Last();
+                var list = contains.Object ?? contains.Arguments.First();
+                if (IsColumn(column, x) && !new ParameterFinder(x).In(list))
+                {
+                    var values = ((System.Collections.IEnumerable)Evaluate(list)).Cast<object>().Select(v => Parameter(Db.ToDb(v))).ToList();
+                    return values.Count == 0 ? "1 = 0" : Side(column, x) + " IN (" + string.Join(", ", values) + ")";
+                }
+            }
             if (e.NodeType == ExpressionType.Not)
                 return "NOT (" + Translate(((UnaryExpression)e).Operand, x) + ")";
             if (IsColumn(e, x) && e.Type == typeof(bool))

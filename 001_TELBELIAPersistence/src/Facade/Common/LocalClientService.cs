@@ -6,6 +6,7 @@ using TELBELIA.DomainModel.Cloud.Common;
 using TELBELIA.DomainModel.Common;
 using TELBELIA.Persistence.Common;
 using TELBELIA.Persistence.Facade.Cloud.Common;
+using UserFacade = TELBELIA.Persistence.Facade.Cloud.Common.UserFacade;
 
 namespace TELBELIA.Persistence.Facade.Common {
     public abstract class LocalClientService {

@@ -98,6 +98,9 @@ namespace TELBELIA.DomainModel.Cloud.Common
         Eligible = 3,
 
         Ineligible = 4,
+
+        Active = Eligible,
+        Inactive = Ineligible,
     }
 
     public enum ExpiredFormFieldType

@@ -8,6 +8,7 @@ using DBMapper.Linq;
 using TELBELIA.DomainModel;
 using TELBELIA.Persistence.Facade.Common;
 using TELBELIA.DomainModel.Cloud.Common;
+using LookupValue = TELBELIA.DomainModel.LocalCloud.LookupValue;
 
 namespace TELBELIA.Persistence.Facade.Cloud.Common
 {

@@ -118,7 +118,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
 
             return error;
         }
-        public static ILocalClient CreateClient(string medicaid, string ssn, LocalClientService service)
+        public static ILocalClient CreateClient(string medicaid, string ssn, Facade.Common.LocalClientService service)
         {
             var hasPermission = service.HasPermission(ClientEditPermission.Create);
 
@@ -158,7 +158,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             }
         }
 
-        public static void EditClient(int? remoteId, LocalClientService service, Action action, ILocalClient client)
+        public static void EditClient(int? remoteId, Facade.Common.LocalClientService service, Action action, ILocalClient client)
         {
             var form = GetEditClientForm(remoteId, service, action, client);
 
@@ -171,7 +171,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             }
         }
 
-        static ClientForm GetEditClientForm(int? remoteId, LocalClientService service, Action action, ILocalClient client)
+        static ClientForm GetEditClientForm(int? remoteId, Facade.Common.LocalClientService service, Action action, ILocalClient client)
         {
             var remoteClient = GetById(remoteId);
 
@@ -203,7 +203,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
                 return null;
         }
 
-        public static Client CreateRemoteClient(ILocalClient local, LocalClientService service, out string error)
+        public static Client CreateRemoteClient(ILocalClient local, Facade.Common.LocalClientService service, out string error)
         {
             error = string.Empty;
             var medicaid = !string.IsNullOrEmpty(local.Medicaid) && local.Medicaid.Length == 12 && text.IsNumeric(local.Medicaid) ? local.Medicaid : null;
@@ -315,7 +315,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             return null;
         }
 
-        public static Client AssignRemoteClient(ILocalClient local, LocalClientService service, out string error)
+        public static Client AssignRemoteClient(ILocalClient local, Facade.Common.LocalClientService service, out string error)
         {
             error = string.Empty;
             var medicaid = !string.IsNullOrEmpty(local.Medicaid) && local.Medicaid.Length == 12 && text.IsNumeric(local.Medicaid) ? local.Medicaid : null;
@@ -427,7 +427,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             return null;
         }
 
-        public static AddClientInformation AddLocalClient(AddClientWidget widget, LocalClientService service)
+        public static AddClientInformation AddLocalClient(AddClientWidget widget, Facade.Common.LocalClientService service)
         {
             var result = new AddClientInformation() { Medicaid = widget.Medicaid, SSN = widget.SSN };
 
@@ -437,7 +437,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             return result;
         }
 
-        static void EndClientAdding(AddClientInformation result, AddClientWidget widget, LocalClientService service)
+        static void EndClientAdding(AddClientInformation result, AddClientWidget widget, Facade.Common.LocalClientService service)
         {
             switch (result.Result)
             {
@@ -478,7 +478,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             }
         }
 
-        static void StartClientAdding(AddClientInformation result, LocalClientService service)
+        static void StartClientAdding(AddClientInformation result, Facade.Common.LocalClientService service)
         {
             result.Result = AddClientDialogResult.None;
 

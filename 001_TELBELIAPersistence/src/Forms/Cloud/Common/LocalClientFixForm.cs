@@ -1,6 +1,7 @@
 using TELBELIA.DomainModel.Cloud.Common;
 using TELBELIA.Persistence.Facade.Cloud.Common;
 using TELBELIA.Persistence.Facade.Common;
+using LocalClientService = TELBELIA.Persistence.Facade.Common.LocalClientService;
 using System;
 using System.Collections.Generic;
 using System.Data;
