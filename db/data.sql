@@ -65,3 +65,7 @@ INSERT IGNORE INTO personal.dep_enroll (id, Date, employee, department, Title) V
 INSERT IGNORE INTO telbelia_global.provider (ProviderId, Name, Description, Address, Address2, City, State, Zip, REF, MCD, NPI, BSE) VALUES
   (1, 'Telbelia Transport', 'Non-emergency medical transportation', '100 Main Street', 'Suite 2', 'Springfield', 'IL', '62701',
    'REF0001', '1234567', '1234567893', 'BSE01');
+
+-- Clerk works with the employee charts (local role "training") without the right to change them (no HR_CHART):
+-- the chart refuses Clerk's changes with its own messages
+UPDATE telbelia_dep1.users SET Roles = 'training' WHERE UserId = 2 AND Roles = '';

@@ -98,6 +98,14 @@ namespace TELBELIA
                 MessageBox.Show(this, error, "Import Drivers", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
+        void OpenEmployeeChart()
+        {
+            var employee = EmployeeChartForm.SelectEmployee(this);
+            if (employee != null)
+                using (var form = new EmployeeChartForm(employee))
+                    form.ShowDialog(this);
+        }
+
         void InitializeComponent()
         {
             ClientSize = new Size(1000, 600);
@@ -115,6 +123,7 @@ namespace TELBELIA
             command("Cloud Client", CloudClient);
             command("SOF", OpenSOF);
             command("Import Drivers", ImportDrivers);
+            command("Employee Chart", OpenEmployeeChart);
 
             cobActivity = new ComboBox { Name = "cobActivity", DropDownStyle = ComboBoxStyle.DropDownList, Width = 90, Margin = new Padding(20, 6, 3, 3) };
             cobActivity.Items.AddRange(Enum.GetNames(typeof(LocalClientListFilter.ActivityType)));

@@ -5,6 +5,7 @@ using System.Linq;
 using DBMapper;
 using DBMapper.Service;
 using TELBELIA.DomainModel.Personal;
+using TELBELIA.Persistence.Facade.Common;
 
 namespace TELBELIA.Persistence.Facade.Personal
 {
@@ -51,7 +52,7 @@ namespace TELBELIA.Persistence.Facade.Personal
     }
 
 
-    public class ChartItemService
+    public class ChartItemService : IChartItemService
     {
 
         public delegate int GetGroupDelegate();
@@ -59,6 +60,46 @@ namespace TELBELIA.Persistence.Facade.Personal
         public GetGroupDelegate GetGroupId { get; set; }
 
         protected Dictionary<int, ChartItem> items_ = new Dictionary<int, ChartItem>();
+
+        private CommonEmployee employee_;
+
+        public ChartItemService(CommonEmployee employee)
+        {
+            employee_ = employee;
+        }
+
+        // read-only for a user the chart is closed to (its grid is disabled then); changes without HR_CHART are refused by the chart
+        public bool ReadOnly
+        {
+            get { return !CommonUserService.HasDepartmentAdmin && !CommonUserService.Current.HasRole("training"); }
+        }
+
+        public string SSN
+        {
+            get { return employee_.SSN; }
+        }
+
+        public string EmployeeName
+        {
+            get { return string.Format("{0}, {1}", employee_.LastName, employee_.FirstName); }
+        }
+
+        public IDbConnection Connection
+        {
+            get { return ApplicationService.Current.LocalConnection; }
+        }
+
+        public void ResetChart()
+        {
+            items_.Clear();
+            foreach (ChartItem chi in ChartItemFacade.GetForEmployee(employee_.EmployeeId, Connection))
+                items_[chi.TypeId] = chi;
+        }
+
+        public ChartItem Create(int chartTypeId)
+        {
+            return ChartItemFacade.Create(chartTypeId, (uint)employee_.EmployeeId, CommonUserService.Current.UserId, Connection);
+        }
 
         public ChartItem Get(int chartTypeId)
         {

@@ -9,7 +9,13 @@ namespace TELBELIA.Persistence.Facade.Personal
     public class FileFacade : BaseFacade<File>
     {
 
-        static string destination = @"C:\kdcdata\docscan\staff_photo\empchart1";
+        static string destination = System.IO.Path.DirectorySeparatorChar == '\\' ? @"C:\kdcdata\docscan\staff_photo\empchart1" :
+            System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "kdcdata/docscan/staff_photo/empchart1");
+
+        public static string FilePath(File file)
+        {
+            return System.IO.Path.Combine(destination, file.UniqueId.Substring(0, 2), file.UniqueId);
+        }
 
         public static bool WriteFile(File file)
         {
