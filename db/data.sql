@@ -20,10 +20,10 @@ INSERT IGNORE INTO telbelia_global.role (RoleId, Name, Uniqueid, DepartmentId) V
   (4, 'Client contacts', 'EDIT_CLIENT_CONTACTS', 1);
 INSERT IGNORE INTO telbelia_global.userroleindex (UserRoleIndexId, UserId, RoleId) VALUES (1, 1, 2), (2, 1, 3), (3, 2, 4);
 
--- the department's local users, matched to the cloud users
+-- the department's local users, matched to the cloud users (Clerk works with the employee charts, without HR_CHART)
 INSERT IGNORE INTO telbelia_dep1.users (UserId, Name, Password, Email, Initials, Roles, RemoteUserId, IsHidden) VALUES
   (1, 'Admin', 'ISMvKXpXpadDiUoOSoAfww==', 'admin@telbelia.example', 'AD', 'training', 1, 0),
-  (2, 'Clerk', 'NHdpgfpHqmzz8pFdEbrgUQ==', 'clerk@telbelia.example', 'CL', '', 2, 0);
+  (2, 'Clerk', 'NHdpgfpHqmzz8pFdEbrgUQ==', 'clerk@telbelia.example', 'CL', 'training', 2, 0);
 
 -- cloud clients: SMITH is assigned to a local client, DOE is not yet, BROWN is known only to the cloud
 INSERT IGNORE INTO telbelia_global.client (ClientId, Medicaid, SSNCode, LegalFirstName, LegalLastName, LegalMiddleName, FirstName, LastName, MiddleName,
@@ -65,7 +65,3 @@ INSERT IGNORE INTO personal.dep_enroll (id, Date, employee, department, Title) V
 INSERT IGNORE INTO telbelia_global.provider (ProviderId, Name, Description, Address, Address2, City, State, Zip, REF, MCD, NPI, BSE) VALUES
   (1, 'Telbelia Transport', 'Non-emergency medical transportation', '100 Main Street', 'Suite 2', 'Springfield', 'IL', '62701',
    'REF0001', '1234567', '1234567893', 'BSE01');
-
--- Clerk works with the employee charts (local role "training") without the right to change them (no HR_CHART):
--- the chart refuses Clerk's changes with its own messages
-UPDATE telbelia_dep1.users SET Roles = 'training' WHERE UserId = 2 AND Roles = '';
