@@ -5,6 +5,7 @@ CREATE DATABASE IF NOT EXISTS telbelia_dep1;
 CREATE DATABASE IF NOT EXISTS telbelia_local;
 CREATE DATABASE IF NOT EXISTS personal;
 CREATE DATABASE IF NOT EXISTS pss;
+CREATE DATABASE IF NOT EXISTS transport;
 
 CREATE TABLE IF NOT EXISTS telbelia_global.department (
   `DepartmentId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
@@ -282,6 +283,7 @@ CREATE TABLE IF NOT EXISTS telbelia_global.client (
   `Sex` INT NULL,
   `Race` INT NULL,
   `Marital` INT NULL,
+  `Allergies` VARCHAR(255) NULL,
   `EligibilityInfo` VARCHAR(255) NULL,
   `EligibilityStatus` INT NOT NULL DEFAULT 0
 );
@@ -321,6 +323,124 @@ CREATE TABLE IF NOT EXISTS telbelia_dep1.clientactivity (
   `ClientId` INT NOT NULL DEFAULT 0,
   `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
   `Date` DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.clientgroup (
+  `ClientGroupId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `DepartmentId` INT NOT NULL DEFAULT 0,
+  `UniqueId` VARCHAR(255) NULL,
+  `Name` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.location (
+  `LocationId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Address` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.lookuptype (
+  `LookupTypeId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `UniqueId` VARCHAR(255) NULL,
+  `Name` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.pharmacy (
+  `PharmacyId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Phone` VARCHAR(255) NULL,
+  `Fax` VARCHAR(255) NULL,
+  `PhoneExt` VARCHAR(255) NULL,
+  `FaxExt` VARCHAR(255) NULL,
+  `Network` VARCHAR(255) NULL,
+  `Number` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.hospital (
+  `HospitalId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS transport.offices (
+  `id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Name` VARCHAR(255) NULL,
+  `Type` INT NOT NULL DEFAULT 0,
+  `Comment` VARCHAR(255) NULL,
+  `Address` VARCHAR(255) NULL,
+  `Room` VARCHAR(255) NULL,
+  `City` VARCHAR(255) NULL,
+  `State` VARCHAR(255) NULL,
+  `Zip` VARCHAR(255) NULL,
+  `MapAddress` VARCHAR(255) NULL,
+  `AltAddress` VARCHAR(255) NULL,
+  `county` INT NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.dataform (
+  `DataFormId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `DataFormDefinitionId` INT NOT NULL DEFAULT 0,
+  `IsActive` TINYINT(1) NOT NULL DEFAULT 0,
+  `ClientId` INT NULL,
+  `LockInProviderId` INT NULL,
+  `DepartmentId` INT NULL,
+  `ReceiveDate` DATETIME NULL,
+  `EffectiveDate` DATETIME NULL,
+  `ExpiredDate` DATETIME NULL,
+  `ParentDataFormId` INT NULL,
+  `PackageId` INT NULL,
+  `Caption` VARCHAR(255) NULL,
+  `Notes` VARCHAR(255) NULL,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.pdffile (
+  `RemoteFileId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Title` VARCHAR(255) NULL,
+  `UID` VARCHAR(255) NULL,
+  `PageCount` INT NULL,
+  `IsProcessed` TINYINT(1) NOT NULL DEFAULT 0,
+  `Ext` VARCHAR(255) NULL,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL,
+  `DataFormId` INT NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.dform (
+  `DFormId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.dformvalue (
+  `DFormValueId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `DFormId` INT NOT NULL DEFAULT 0,
+  `Code` VARCHAR(255) NULL,
+  `Value` VARCHAR(255) NULL
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.nursevisit (
+  `Id` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `Medicaid` VARCHAR(255) NULL,
+  `Address` VARCHAR(255) NULL,
+  `FirstName` VARCHAR(255) NULL,
+  `LastName` VARCHAR(255) NULL,
+  `MiddleName` VARCHAR(255) NULL,
+  `DOB` DATETIME NULL,
+  `VisitDate` DATETIME NULL,
+  `PreviousVisitDate` DATETIME NULL,
+  `PreviousSVForm` VARCHAR(255) NULL,
+  `SVForm` VARCHAR(255) NULL,
+  `Context` VARCHAR(255) NULL,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL,
+  `Status` INT NOT NULL DEFAULT 0,
+  `VisitId` INT NOT NULL DEFAULT 0,
+  `EMail` VARCHAR(255) NULL,
+  UNIQUE KEY (`VisitId`)
+);
+CREATE TABLE IF NOT EXISTS telbelia_global.clientlockinprovider (
+  `ClientLockInProviderId` INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  `ClientId` INT NOT NULL DEFAULT 0,
+  `LockInProviderId` INT NULL,
+  `Date` DATETIME NULL,
+  `UserCreate` VARCHAR(255) NULL,
+  `UserUpdate` VARCHAR(255) NULL,
+  `DateCreate` DATETIME NULL,
+  `DateUpdate` DATETIME NULL,
+  `ServiceTypeId` INT NOT NULL DEFAULT 0
 );
 -- personal.employees as CommonEmployee maps it (D/Personal/CommonEmployee.cs)
 CREATE TABLE IF NOT EXISTS personal.employees (
@@ -419,3 +539,10 @@ CREATE TABLE IF NOT EXISTS telbelia_global.provider (
   BSE         VARCHAR(20) NULL,
   PRIMARY KEY (ProviderId)
 );
+
+-- tables CommonEmployeeSearchService reads with its own SQL
+CREATE TABLE IF NOT EXISTS pss.employees (id INT UNSIGNED NOT NULL AUTO_INCREMENT PRIMARY KEY, ssn VARCHAR(11) NULL);
+CREATE TABLE IF NOT EXISTS pss.pss_visits (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, employee INT UNSIGNED NOT NULL, date DATETIME NULL);
+CREATE TABLE IF NOT EXISTS pss.rn_visits (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, employee INT UNSIGNED NOT NULL, date DATETIME NULL);
+CREATE TABLE IF NOT EXISTS pss.emp_visits (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, employee INT UNSIGNED NOT NULL, date DATETIME NULL);
+CREATE TABLE IF NOT EXISTS personal.timerecords (id INT NOT NULL AUTO_INCREMENT PRIMARY KEY, employee INT UNSIGNED NOT NULL, date DATETIME NULL);

@@ -130,3 +130,5 @@ namespace DBMapper
 namespace DBMapper.Attributes { internal static class Namespace { } }
 namespace DBMapper.InnerKeeper { internal static class Namespace { } }
 namespace DBMapper.Linq { internal static class Namespace { } }
+namespace DBMapper.Model { internal static class Namespace { } }
+namespace DBMapper.Helper { internal static class Namespace { } }

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Linq.Expressions;
 using MySqlConnector;
 
 namespace DBMapper.Service
@@ -89,6 +90,34 @@ namespace DBMapper.Service
 
         public static bool Run(Action action, out string error) =>
             TransactorWC.Run(null, (c, t) => action(), out error);
+    }
+
+    /// <summary>Writes on an explicit connection and transaction.</summary>
+    public static class SaverWC
+    {
+        public static void Update<T>(T item, IDbConnection conn, IDbTransaction tran, params Expression<Func<T, object>>[] columns) =>
+            Db.Update(conn, tran, item, columns);
+
+        /// <summary>INSERT ... ON DUPLICATE KEY UPDATE of the given columns, in batches, showing the progress.</summary>
+        public static void FastInsertOnDuplicateUpdate<T>(List<T> items, IDbConnection conn, IDbTransaction tran, int? batchSize,
+                                                          Utils.IProgressForm progress, params Expression<Func<T, object>>[] updateColumns)
+        {
+            int size = batchSize > 0 ? batchSize.Value : Math.Max(items.Count, 1);
+            progress?.Range(0, items.Count);
+            for (int start = 0; start < items.Count; start += size)
+            {
+                Db.Upsert(conn, tran, items.Skip(start).Take(size).ToList(), size, updateColumns);
+                progress?.Progress(Math.Min(start + size, items.Count));
+            }
+        }
+
+        /// <summary>Saves the item in a transaction of its own.</summary>
+        public static void SaveInTransaction<T>(T item, IDbConnection conn)
+        {
+            string error;
+            if (!TransactorWC.Run(conn, (c, t) => Db.Save(c, t, item), out error))
+                throw new InvalidOperationException(error);
+        }
     }
 
     /// <summary>Raw SQL on the default connection.</summary>

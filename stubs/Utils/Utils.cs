@@ -1,4 +1,4 @@
-// Replacement for the maker's Utils library (not available): text helpers.
+// Replacement for the maker's Utils library (not available): text helpers, the progress interface.
 using System;
 using System.Linq;
 using System.Security.Cryptography;
@@ -25,5 +25,12 @@ namespace Utils
             using (var md5 = MD5.Create())
                 return Convert.ToBase64String(md5.ComputeHash(encoding.GetBytes(password ?? "")));
         }
+    }
+
+    /// <summary>A window that shows the progress of a long write.</summary>
+    public interface IProgressForm
+    {
+        void Range(int min, int max);
+        void Progress(int value);
     }
 }

@@ -1,7 +1,6 @@
 using System.Linq;
 using DBMapper;
 using TELBELIA.DomainModel.LocalCloud;
-using TELBELIA.Utilities;
 
 namespace TELBELIA.Persistence.Facade.LocalCloud
 {

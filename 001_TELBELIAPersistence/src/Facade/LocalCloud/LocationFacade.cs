@@ -3,7 +3,6 @@ using System.Data;
 using System.Linq;
 using DBMapper;
 using TELBELIA.DomainModel.LocalCloud;
-using TELBELIA.Utilities;
 
 namespace TELBELIA.Persistence.Facade.LocalCloud
 {

@@ -1,6 +1,5 @@
 using DBMapper;
 using TELBELIA.DomainModel.LocalCloud;
-using TELBELIA.Utilities;
 
 namespace TELBELIA.Persistence.Facade.LocalCloud
 {

@@ -5,7 +5,6 @@ using System.Linq;
 using DBMapper;
 using TELBELIA.DomainModel.LocalCloud;
 using TELBELIA.DomainModel.Transport;
-using TELBELIA.DomainModel.Transport.Contract;
 using DBMapper.Service;
 
 namespace TELBELIA.Persistence.Facade.Transport
@@ -49,8 +48,8 @@ namespace TELBELIA.Persistence.Facade.Transport
 				types_ = new Dictionary<OfficeType, string>();
 				types_.Add(OfficeType.Unspecified, "Unspecified");
 				types_.Add(OfficeType.EVNENIACenter, "EVNENIA Center");
-				types_.Add(OfficeType.Doctor, "DOCTOR");
-				types_.Add(OfficeType.Hospital, "HOSPITAL");
+				types_.Add(OfficeType.DOCTOR, "DOCTOR");
+				types_.Add(OfficeType.HOSPITAL, "HOSPITAL");
 			}
 			return types_[type];
 		}

@@ -30,6 +30,8 @@ namespace TELBELIA.DomainModel.Cloud.Common
         public int? Race { get; set; }
         public int? Marital { get; set; }
 
+        public string Allergies { get; set; }
+
         public string EligibilityInfo { get; set; }
         public EligibilityStatus EligibilityStatus { get; set; }
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Utils;
-using static TELBELIA.DomainModel.PrintType;
 
 namespace TELBELIA.Persistence.Facade.Cloud.Common
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using DBMapper;
 using TELBELIA.Persistence.Facade.Common;
 using TELBELIA.DomainModel.Cloud.Common;
+using Hospital = TELBELIA.DomainModel.LocalCloud.Hospital;
 
 namespace TELBELIA.Persistence.Facade.Cloud.Common
 {

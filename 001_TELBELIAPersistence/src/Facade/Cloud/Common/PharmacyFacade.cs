@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DBMapper;
 using TELBELIA.DomainModel.Cloud.Common;
+using Pharmacy = TELBELIA.DomainModel.LocalCloud.Pharmacy;
 
 namespace TELBELIA.Persistence.Facade.Cloud.Common
 {

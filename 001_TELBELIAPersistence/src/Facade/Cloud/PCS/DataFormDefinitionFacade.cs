@@ -1,7 +1,6 @@
 using DBMapper;
 using DBMapper.Model;
 using TELBELIA.DomainModel.Cloud.Common;
-using TELBELIA.Persistence.Service;
 
 namespace TELBELIA.Persistence.Facade.Cloud.PCS {
     public class DataFormDefinitionFacade : BaseFacadeWC<DataFormDefinition> {

@@ -1,7 +1,6 @@
 using DBMapper;
 using DBMapper.Model;
 using TELBELIA.DomainModel.Cloud.Common;
-using TELBELIA.Persistence.Service;
 using System;
 using System.Data;
 using DBMapper.Service;

@@ -2,6 +2,7 @@ using DBMapper;
 using DBMapper.Service;
 using TELBELIA.DomainModel.Cloud.Common;
 using TELBELIA.Persistence.Facade.Cloud.Common;
+using LookupValue = TELBELIA.DomainModel.LocalCloud.LookupValue;
 using System.Linq;
 using System.Windows.Forms;
 using Utils.Dialog;
