@@ -107,12 +107,8 @@ namespace DBMapper
         internal static List<T> List<T>(IDbConnection conn, SQLQuery<T> query, LambdaExpression[] columns)
         {
             query = query ?? new SQLQuery<T>();
-            var select = columns != null && columns.Length > 0 ? string.Join(", ", Selected<T>(columns).Select(Quote))
-                       : query.OnlyMapped ? string.Join(", ", Map<T>().Columns.Select(Quote)) : "*";
+            var select = columns != null && columns.Length > 0 ? string.Join(", ", Selected<T>(columns).Select(Quote)) : "*";
             var sql = "SELECT " + select + " FROM " + Table(query) + query.WhereClause;
-            if (query.OrderValue != null)
-                sql += " ORDER BY " + string.Join(", ", Selected<T>(new[] { query.OrderValue.Column }).Select(Quote)) + " " + query.OrderValue.Type;
-            if (query.LimitValue.HasValue) sql += " LIMIT " + query.LimitValue.Value;
             using (var cmd = Command(conn, null, sql, query.Values))
                 return Read<T>(cmd);
         }

@@ -26,14 +26,7 @@ namespace DBMapper
 
         public void Save(T item) => Db.Save(null, null, item);
 
-        public void Save(List<T> items) => items.ForEach(Save);
-
         public void Delete(T item) => Db.Delete(null, null, item);
-
-        public void Update(T item, params Expression<Func<T, object>>[] columns) => Db.Update(null, null, item, columns);
-
-        public void InsertOnDuplicateUpdate(T item, params Expression<Func<T, object>>[] updateColumns) =>
-            Db.Upsert(null, null, new List<T> { item }, null, updateColumns);
     }
 
     public class BaseReadFacadeWC<T>
@@ -50,8 +43,6 @@ namespace DBMapper
         public static BaseFacadeWC<T> Instance => instance_ ?? (instance_ = new BaseFacadeWC<T>());
 
         public void Save(IDbConnection conn, IDbTransaction tran, T item) => Db.Save(conn, tran, item);
-
-        public void Save(IDbConnection conn, IDbTransaction tran, List<T> items) => items.ForEach(item => Db.Save(conn, tran, item));
 
         public void Delete(IDbConnection conn, IDbTransaction tran, T item) => Db.Delete(conn, tran, item);
 

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Reflection;
-using DBSql;
 
 namespace DBMapper
 {
@@ -14,16 +13,9 @@ namespace DBMapper
         internal readonly string FromTable;
         internal readonly List<string> Conditions = new List<string>();
         internal readonly List<object> Values = new List<object>();
-        internal int? LimitValue;
-        internal SqlOrder<T> OrderValue;
-        internal bool OnlyMapped;
 
         public SQLQuery() { }
         public SQLQuery(string table) { FromTable = table; }
-
-        public int Limit { set { LimitValue = value; } }
-        public SqlOrder<T> Order { set { OrderValue = value; } }
-        public bool SelectOnlyMappedColumns { set { OnlyMapped = value; } }
 
         /// <summary>Adds a condition (AND-ed with the others) and returns this query.</summary>
         public SQLQuery<T> Where(Expression<Func<T, bool>> predicate)
@@ -92,7 +84,6 @@ namespace DBMapper
                 switch (call.Method.Name)
                 {
                     case "StartsWith": return Side(call.Object, x) + " LIKE " + Parameter(text + "%");
-                    case "EndsWith": return Side(call.Object, x) + " LIKE " + Parameter("%" + text);
                     case "Contains": return Side(call.Object, x) + " LIKE " + Parameter("%" + text + "%");
                 }
             }
@@ -127,23 +118,6 @@ namespace DBMapper
             public ParameterFinder(ParameterExpression x) { x_ = x; }
             public bool In(Expression e) { Visit(e); return found_; }
             protected override Expression VisitParameter(ParameterExpression node) { found_ |= node == x_; return node; }
-        }
-    }
-}
-
-namespace DBSql
-{
-    public enum SqlOrderType { ASC, DESC }
-
-    public class SqlOrder<T>
-    {
-        internal readonly LambdaExpression Column;
-        internal readonly SqlOrderType Type;
-
-        public SqlOrder(Expression<Func<T, object>> column, SqlOrderType type)
-        {
-            Column = column;
-            Type = type;
         }
     }
 }

@@ -16,8 +16,6 @@ namespace DBMapper.Service
     /// <summary>One open MySQL connection per connection string; Default is the program's implicit connection.</summary>
     public class Connector : IConnector
     {
-        public delegate IDbConnection GetConnectionDelegate();
-
         public static IConnector Default { get; set; }
 
         readonly string connectionString_;
@@ -82,12 +80,6 @@ namespace DBMapper.Service
     /// <summary>A transaction on the default connection, used by the facades called inside it.</summary>
     public static class Transactor
     {
-        public static void Run(Action action)
-        {
-            string error;
-            if (!Run(action, out error)) throw new InvalidOperationException(error);
-        }
-
         public static bool Run(Action action, out string error) =>
             TransactorWC.Run(null, (c, t) => action(), out error);
     }
@@ -130,12 +122,6 @@ namespace DBMapper.Service
 
     public static class Loader
     {
-        public static List<T> LoadList<T>(IDbCommand cmd)
-        {
-            if (cmd.Connection.State != ConnectionState.Open) cmd.Connection.Open();
-            return Db.Read<T>(cmd);
-        }
-
         public static List<T> LoadColumn<T>(IDbCommand cmd, string column)
         {
             if (cmd.Connection.State != ConnectionState.Open) cmd.Connection.Open();
