@@ -107,7 +107,7 @@ namespace Database.Connection
     }
 
     /// <summary>
-    /// Picks the scanner's files from the folder the scanner saves to
+    /// Stand-in for the scanner (a device): picks the scanner's files from the folder the scanner saves to
     /// </summary>
     public class ScanFolderBrowser : Form
     {
