@@ -166,8 +166,9 @@ namespace DBMapper
         internal static void Delete<T>(IDbConnection conn, IDbTransaction tran, SQLQuery<T> query) =>
             Execute(conn, tran, "DELETE FROM " + Table(query) + query.WhereClause, query.Values);
 
-        /// <summary>INSERT ... ON DUPLICATE KEY UPDATE, in batches; ids are written where set, not read back.</summary>
-        internal static void Upsert<T>(IDbConnection conn, IDbTransaction tran, List<T> items, int? batchSize, LambdaExpression[] updateColumns)
+        /// <summary>INSERT ... ON DUPLICATE KEY UPDATE, in batches (each reported to done); ids are written where set, not read back.</summary>
+        internal static void Upsert<T>(IDbConnection conn, IDbTransaction tran, List<T> items, int? batchSize, LambdaExpression[] updateColumns,
+                                       Action<int> done = null)
         {
             var key = Map<T>().Key;
             var columns = Map<T>().Columns.Where(c => !c.IsGenerated).ToList();
@@ -184,6 +185,7 @@ namespace DBMapper
                 })) + ")");
                 Execute(conn, tran, "INSERT INTO " + Table<T>() + " (" + string.Join(", ", columns.Select(Quote)) + ") VALUES " + string.Join(", ", rows) +
                                     " ON DUPLICATE KEY UPDATE " + string.Join(", ", update.Select(c => Quote(c) + " = VALUES(" + Quote(c) + ")")), values);
+                done?.Invoke(start + batch.Count);
             }
         }
     }

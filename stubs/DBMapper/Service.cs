@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Linq;
 using System.Linq.Expressions;
 using MySqlConnector;
 
@@ -94,13 +93,8 @@ namespace DBMapper.Service
         public static void FastInsertOnDuplicateUpdate<T>(List<T> items, IDbConnection conn, IDbTransaction tran, int? batchSize,
                                                           Utils.IProgressForm progress, params Expression<Func<T, object>>[] updateColumns)
         {
-            int size = batchSize > 0 ? batchSize.Value : Math.Max(items.Count, 1);
             progress?.Range(0, items.Count);
-            for (int start = 0; start < items.Count; start += size)
-            {
-                Db.Upsert(conn, tran, items.Skip(start).Take(size).ToList(), size, updateColumns);
-                progress?.Progress(Math.Min(start + size, items.Count));
-            }
+            Db.Upsert(conn, tran, items, batchSize, updateColumns, done => progress?.Progress(done));
         }
 
         /// <summary>Saves the item in a transaction of its own.</summary>

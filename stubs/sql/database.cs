@@ -1,5 +1,5 @@
 // Replacement for the maker's CMN/sql record layer (not available): the connection side of `sql`.
-// Only what the RemoteServer code (and DataFormFacade's AddParam) calls; real SQL through MySqlConnector.
+// Only what the RemoteServer code calls; real SQL through MySqlConnector.
 using System;
 using System.Collections.Generic;
 using System.Data;
