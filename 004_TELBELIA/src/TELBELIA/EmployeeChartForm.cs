@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using CommonPersonal;
+using DBMapper.Mappers;
 using TELBELIA.DomainModel.Personal;
 using TELBELIA.Persistence.Facade.Common;
 using TELBELIA.Persistence.Facade.Personal;
@@ -33,22 +34,9 @@ namespace TELBELIA
         {
             var employees = CommonEmployeeFacade.Instance.List(ApplicationService.Current.LocalConnection)
                                                 .OrderBy(x => x.LastName).ThenBy(x => x.FirstName)
-                                                .Select(x => new { Name = string.Format("{0}, {1}", x.LastName, x.FirstName), Employee = x }).ToArray();
-            using (var form = new Form { Text = "Employee", FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent,
-                                         ClientSize = new Size(300, 90), MaximizeBox = false, MinimizeBox = false })
-            {
-                var cobEmployee = new ComboBox { Name = "cobEmployee", Left = 12, Top = 12, Width = 276, DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Name" };
-                cobEmployee.Items.AddRange(employees);
-                if (employees.Length > 0) cobEmployee.SelectedIndex = 0;
-                var btnOK = new Button { Name = "btnOK", Text = "OK", Left = 122, Top = 52, Width = 80, DialogResult = DialogResult.OK };
-                var btnCancel = new Button { Name = "btnCancel", Text = "Cancel", Left = 208, Top = 52, Width = 80, DialogResult = DialogResult.Cancel };
-                form.Controls.AddRange(new Control[] { cobEmployee, btnOK, btnCancel });
-                form.AcceptButton = btnOK;
-                form.CancelButton = btnCancel;
-                if (form.ShowDialog(owner) != DialogResult.OK || cobEmployee.SelectedIndex < 0)
-                    return null;
-                return employees[cobEmployee.SelectedIndex].Employee;
-            }
+                                                .Select(x => new KeyItem(x.EmployeeId, string.Format("{0}, {1}", x.LastName, x.FirstName), x)).ToArray();
+            using (var form = new Utils.Dialog.AskItem(employees, "Key", "Name") { Text = "Employee", Value = employees.FirstOrDefault() })
+                return form.ShowDialog(owner) == DialogResult.OK ? (form.Value as KeyItem)?.Value as CommonEmployee : null;
         }
 
         void InitializeComponent()
