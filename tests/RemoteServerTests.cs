@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MySqlConnector;
 using TELBELIA.RemoteServer;
 using Xunit;
 
@@ -23,9 +22,9 @@ namespace TELBELIA.Tests
         public void ImportTransportDriversAddsTheDepartment4EmployeesNotYetDriversOnce()
         {
             // ours (SSN 977-07-*): A and B in department 4, A already a driver; C in department 5
-            Exec("insert into personal.employees (LastName, FirstName, SSN) values ('Test','A','977-07-0001'),('Test','B','977-07-0002'),('Test','C','977-07-0003')");
-            Exec("insert into personal.dep_enroll (employee, department) select id, if(SSN='977-07-0003', 5, 4) from personal.employees where SSN like '977-07-%'");
-            Exec("insert into telbelia_local.drivers (ssn, firstname, lastname) values ('977-07-0001','A','Test')");
+            TestDatabase.Execute("insert into personal.employees (LastName, FirstName, SSN) values ('Test','A','977-07-0001'),('Test','B','977-07-0002'),('Test','C','977-07-0003')");
+            TestDatabase.Execute("insert into personal.dep_enroll (employee, department) select id, if(SSN='977-07-0003', 5, 4) from personal.employees where SSN like '977-07-%'");
+            TestDatabase.Execute("insert into telbelia_local.drivers (ssn, firstname, lastname) values ('977-07-0001','A','Test')");
             var lastDriver = Column("select coalesce(max(id), 0) from telbelia_local.drivers")[0];
             var added = "select ssn from telbelia_local.drivers where id > " + lastDriver;
             try
@@ -44,9 +43,9 @@ namespace TELBELIA.Tests
             }
             finally
             {
-                Exec("delete from telbelia_local.drivers where id > " + lastDriver + " or ssn like '977-07-%'");
-                Exec("delete dep from personal.dep_enroll dep inner join personal.employees e on e.id = dep.employee where e.SSN like '977-07-%'");
-                Exec("delete from personal.employees where SSN like '977-07-%'");
+                TestDatabase.Execute("delete from telbelia_local.drivers where id > " + lastDriver + " or ssn like '977-07-%'");
+                TestDatabase.Execute("delete dep from personal.dep_enroll dep inner join personal.employees e on e.id = dep.employee where e.SSN like '977-07-%'");
+                TestDatabase.Execute("delete from personal.employees where SSN like '977-07-%'");
             }
         }
 
@@ -66,22 +65,13 @@ namespace TELBELIA.Tests
             Assert.Equal(rows.OrderBy(r => r), all.Select(p => string.Join("|", fields.Values.Select(f => f(p) ?? ""))).OrderBy(r => r));
         }
 
-        static void Exec(string sql)
-        {
-            using (var conn = new MySqlConnection(Settings + "personal"))
-            {
-                conn.Open();
-                new MySqlCommand(sql, conn).ExecuteNonQuery();
-            }
-        }
-
         static List<string> Column(string sql)
         {
             var values = new List<string>();
-            using (var conn = new MySqlConnection(Settings + "personal"))
+            using (var cmd = TestDatabase.Connection.CreateCommand())
             {
-                conn.Open();
-                using (var reader = new MySqlCommand(sql, conn).ExecuteReader())
+                cmd.CommandText = sql;
+                using (var reader = cmd.ExecuteReader())
                     while (reader.Read()) values.Add(reader.IsDBNull(0) ? null : Convert.ToString(reader.GetValue(0)));
             }
             return values;
