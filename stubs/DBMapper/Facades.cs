@@ -25,8 +25,6 @@ namespace DBMapper
         public static BaseFacade<T> Instance => instance_ ?? (instance_ = new BaseFacade<T>());
 
         public void Save(T item) => Db.Save(null, null, item);
-
-        public void Delete(T item) => Db.Delete(null, null, item);
     }
 
     public class BaseReadFacadeWC<T>

@@ -29,12 +29,13 @@ namespace TELBELIA
         void btnAdd_Click(object sender, EventArgs e)
         {
             string message = string.Empty;
-            if (widget_.Validate(ref message, service_) && widget_.ResultClient != null)
+            bool valid = widget_.Validate(ref message, service_);
+            if (valid && widget_.ResultClient != null)
             {
                 Client = widget_.ResultClient;
                 DialogResult = DialogResult.OK;
             }
-            else if (!string.IsNullOrEmpty(message))
+            else if (!valid && !string.IsNullOrEmpty(message))
                 MessageBox.Show(this, message, Text);
         }
 

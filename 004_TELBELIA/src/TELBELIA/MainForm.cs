@@ -33,7 +33,7 @@ namespace TELBELIA
 
         ILocalClient Selected
         {
-            get { return gvClients.CurrentRow?.DataBoundItem as ILocalClient; }
+            get { return gvClients.SelectedRows.Cast<DataGridViewRow>().FirstOrDefault()?.DataBoundItem as ILocalClient; }
         }
 
         void LoadClients(bool force, int? selectedId = null)

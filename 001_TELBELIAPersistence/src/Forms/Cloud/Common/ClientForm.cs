@@ -24,7 +24,6 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
         public Action<Client> Save { get; set; }
 
         Client client_;
-        LocalClientService service_;
         TextBox teMedicaid, teSSN, teLegalFirst, teLegalLast, teLegalMiddle, teFirst, teLast, teMiddle;
         DateTimePicker dtpBirth;
         ComboBox cobSex, cobRace, cobMarital;
@@ -32,7 +31,6 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
 
         public ClientForm(Client client, LocalClientService service, ClientEditPermission permission)
         {
-            service_ = service;
             InitializeComponent();
             FillClient(client);
 
@@ -134,6 +132,7 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
             btnSave = new Button { Name = "btnSave", Text = "Save", Left = 150, Top = top + 20, Width = 120, Height = 30 };
             btnSave.Click += btnSave_Click;
             var btnCancel = new Button { Name = "btnCancel", Text = "Cancel", Left = 285, Top = top + 20, Width = 120, Height = 30, DialogResult = DialogResult.Cancel };
+            btnCancel.Click += (s, e) => Close();
             Controls.Add(btnSave);
             Controls.Add(btnCancel);
             CancelButton = btnCancel;
