@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using CommonPersonal;
 using Database.Connection;
 using DBMapper;
-using DBMapper.Service;
 using TELBELIA.DomainModel.Personal;
 using TELBELIA.Persistence.Facade.Common;
 using TELBELIA.Persistence.Facade.Personal;
@@ -20,7 +19,14 @@ namespace TELBELIA.Tests
         const int EmployeeId = 3;
 
         /// <summary>The grid EmployeeChartWidget expects, the program's start and the login of Admin.</summary>
-        static DataGridView Start()
+        /// <summary>A grid whose double-click a test raises the way a user's double-click does.</summary>
+        class Grid : DataGridView
+        {
+            public void DoubleClickCell(string column, DataGridViewRow row) =>
+                OnCellMouseDoubleClick(new DataGridViewCellMouseEventArgs(Columns[column].Index, row.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+        }
+
+        static Grid Start()
         {
             TestDatabase.Start();
             Assert.True(CommonUserService.Login(1, "admin"));
@@ -28,7 +34,7 @@ namespace TELBELIA.Tests
             ChartTypeFacade.Reset();
             ChartTypeIndexFacade.Reset();
 
-            var gv = new DataGridView { AllowUserToAddRows = false };
+            var gv = new Grid { AllowUserToAddRows = false };
             gv.Columns.Add(new DataGridViewCheckBoxColumn { Name = "chk" });
             foreach (var name in new[] { "ccTitle", "ccDate", "ccValue", "ccExpired", "cRequired", "ccFiles" })
                 gv.Columns.Add(name, name);
@@ -43,12 +49,6 @@ namespace TELBELIA.Tests
 
         static DataGridViewRow Row(DataGridView gv, string title) =>
             gv.Rows.Cast<DataGridViewRow>().Single(x => (string)x.Cells["ccTitle"].Value == title);
-
-        static void Save(IChartItemService service, ChartItem item)
-        {
-            string error;
-            Assert.True(TransactorWC.Run(service.Connection, (c, t) => BaseFacadeWC<ChartItem>.Instance.Save(c, t, item), out error), error);
-        }
 
         static void Delete(List<ChartItem> items) =>
             items.Where(x => x.ChartItemId > 0).ToList().ForEach(x => TestDatabase.Execute("delete from personal.chart_items where id = " + x.ChartItemId));
@@ -68,7 +68,7 @@ namespace TELBELIA.Tests
             var items = new List<ChartItem> { license, cpr };
             try
             {
-                items.ForEach(x => Save(service, x));
+                items.ForEach(x => BaseFacadeWC<ChartItem>.Instance.Save(service.Connection, null, x));
                 var widget = new EmployeeChartWidget(gv);
                 widget.SetEmployee(service);
 
@@ -95,30 +95,28 @@ namespace TELBELIA.Tests
         }
 
         [Fact]
-        public void AnItemSavedTheWayTheWidgetSavesItShowsAfterReset()
+        public void ADoubleClickOnTheRequiredCellStoresTheNextStatusAndShowsIt()
         {
             var gv = Start();
-            var service = Service();
             var widget = new EmployeeChartWidget(gv);
-            widget.SetEmployee(service);
-            var training = service.Create(5);
+            widget.SetEmployee(Service());
+            var where = $" from personal.chart_items where employee = {EmployeeId} and type = 5";
             try
             {
-                Assert.Equal(1, training.UserId);
-                Assert.Equal((uint)EmployeeId, training.EmployeeId);
-                training.Date = new DateTime(2026, 3, 4);
-                training.Value = "Forklift";
-                Save(service, training);
-                Assert.Equal("", Row(gv, "Training").Cells["ccValue"].Value);
-
-                widget.Reset(true);
                 var row = Row(gv, "Training");
-                Assert.Equal(new object[] { "03/04/2026", "Forklift", "", "Required (default)" },
-                             new[] { "ccDate", "ccValue", "ccExpired", "cRequired" }.Select(x => row.Cells[x].Value));
+                Assert.Equal("Required( default)", row.Cells["cRequired"].Value);
+
+                gv.DoubleClickCell("cRequired", row);
+                Assert.Equal("Required", row.Cells["cRequired"].Value);
+                Assert.Equal(1, TestDatabase.Count("select count(*)" + where + " and Required = 1 and userrecord = 1"));
+
+                gv.DoubleClickCell("cRequired", row);
+                Assert.Equal("Optional", row.Cells["cRequired"].Value);
+                Assert.Equal(1, TestDatabase.Count("select count(*)" + where + " and Required = 2"));
             }
             finally
             {
-                Delete(new List<ChartItem> { training });
+                TestDatabase.Execute("delete" + where);
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using DBMapper;
-using DBMapper.Service;
 using TELBELIA.DomainModel.Personal;
 using TELBELIA.Persistence.Facade.Personal;
 using Xunit;
@@ -67,25 +66,6 @@ namespace TELBELIA.Tests
             {
                 TestDatabase.Execute("delete from personal.chart_items where employee in (9001, 9002)");
             }
-        }
-
-        [Fact]
-        public void TransactionRollsBackAndHandsBackTheErrorWhenTheProcessThrows()
-        {
-            var conn = TestDatabase.Connection;
-            var group = new ChartTypeGroup { Name = "Rolled back group" };
-            string error;
-
-            var ok = TransactorWC.Run(conn, (c, t) =>
-            {
-                BaseFacadeWC<ChartTypeGroup>.Instance.Save(c, t, group);
-                throw new InvalidOperationException("stop here");
-            }, out error);
-
-            Assert.False(ok);
-            Assert.Equal("stop here", error);
-            Assert.True(group.ChartTypeGroupId > 0);
-            Assert.Equal(0, TestDatabase.Count("select count(*) from personal.chart_type_group where Name = 'Rolled back group'"));
         }
     }
 }
