@@ -64,13 +64,16 @@ namespace TELBELIA.Tests
                                 new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "MM/dd/yyyy", Value = dob });
 
         [Fact]
-        public void ClientNewToBothDatabasesIsCreatedInBoth()
+        public void ClientNewToBothDatabasesIsCreatedInBothAlsoAfterARefusedAttempt()
         {
             var service = TestDatabase.Start();
-            var widget = Widget("987650000001", "987-65-0001", "ANNA", "NOVAK", new DateTime(1944, 2, 3));
+            var widget = Widget("111111111111", "111-11-1111", "ANNA", "NOVAK", new DateTime(1944, 2, 3));
             try
             {
                 string message = null;
+                Assert.False(widget.Validate(ref message, service.ClientService));
+                widget.MedicaidBox.Text = "987650000001";
+                widget.SSNBox.Text = "987-65-0001";
                 Assert.True(widget.Validate(ref message, service.ClientService), message);
 
                 Assert.Equal(AddClientResult.CreateBoth, widget.Result);
@@ -106,10 +109,20 @@ namespace TELBELIA.Tests
         }
 
         [Fact]
-        public void CloudClientNeedsLegalNamesAndBirthday()
+        public void CloudClientNeedsLegalNamesAndBirthdayAndItsFormKeepsAnUnsetBirthdayUnset()
         {
+            var service = TestDatabase.Start();
             var client = new Client { LegalLastName = "NOVAK", LegalFirstName = "ANNA", BirthDate = new DateTime(1944, 2, 3) };
             Assert.Equal("", RemoteClientFacade.ValidateRemoteClient(client));
+
+            using (var form = new ClientForm(new Client { LegalLastName = "NOVAK", LegalFirstName = "ANNA" }, service.ClientService, ClientEditPermission.EditAll))
+            {
+                Client saved = null;
+                form.Save = c => saved = c;
+                form.Show();
+                ((Button)form.Controls["btnSave"]).PerformClick();
+                Assert.Equal("Birthday is empty", RemoteClientFacade.ValidateRemoteClient(saved));
+            }
 
             client.LegalFirstName = "A";
             Assert.Equal("Legal First Name is empty", RemoteClientFacade.ValidateRemoteClient(client));
@@ -134,6 +147,17 @@ namespace TELBELIA.Tests
             Assert.Null(RemoteClientFacade.AssignRemoteClient(new LocalClient { Medicaid = "222222222222", SSN = "111-11-1111", FirstName = "MARY", LastName = "DOE", DOB = DateTime.Today },
                                                              service.ClientService, out error));
             Assert.StartsWith("Client with same Medicaid Number, but with another SSN found in central client database.", error);
+
+            // the cloud client's form closed without saving: no local client is matched to the unsaved one
+            var forms = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().ToList().ForEach(f => { forms.Add(f.GetType().Name); f.Close(); });
+                timer.Start();
+                Assert.Null(RemoteClientFacade.AssignRemoteClient(new LocalClient { Medicaid = "987650000002", SSN = "987-65-0002", FirstName = "EVA", LastName = "NEW", DOB = DateTime.Today },
+                                                                 service.ClientService, out error));
+            }
+            Assert.Equal(new[] { "ClientForm" }, forms.Distinct());
         }
 
         [Fact]
@@ -153,13 +177,17 @@ namespace TELBELIA.Tests
                 Assert.Equal("<<", action("First Name"));
                 Assert.Equal("<<", action("Marital Status"));
 
-                var row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["cField"].Value == "Marital Status").Index;
-                typeof(LocalClientFixForm).GetMethod("gvFields_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                                          .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["cAction"].Index, row) });
+                Action<int> click = row => typeof(LocalClientFixForm).GetMethod("gvFields_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                                                                     .Invoke(form, new object[] { grid, new DataGridViewCellEventArgs(grid.Columns["cAction"].Index, row) });
+                click(grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["cField"].Value == "Marital Status").Index);
 
                 Assert.Equal(3, local.MaritalId);
                 Assert.Equal("=", action("Marital Status"));
                 Assert.Equal("MARIE", local.FirstName);
+
+                // a click on the action column's header copies nothing
+                click(-1);
+                Assert.Equal("<<", action("First Name"));
             }
         }
 

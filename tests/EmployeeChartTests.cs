@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CommonPersonal;
 using Database.Connection;
@@ -25,6 +26,11 @@ namespace TELBELIA.Tests
             public void DoubleClickCell(string column, DataGridViewRow row) =>
                 OnCellMouseDoubleClick(new DataGridViewCellMouseEventArgs(Columns[column].Index, row.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
         }
+
+        /// <summary>The widget's own handler of a click on a column header (row -1), which Mono's grid does not raise.</summary>
+        static void ClickHeader(EmployeeChartWidget widget, string handler, DataGridView gv, string column, MouseButtons button) =>
+            typeof(EmployeeChartWidget).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                                       .Invoke(widget, new object[] { gv, new DataGridViewCellMouseEventArgs(gv.Columns[column].Index, -1, 0, 0, new MouseEventArgs(button, 1, 0, 0, 0)) });
 
         static Grid Start()
         {
@@ -95,7 +101,7 @@ namespace TELBELIA.Tests
         }
 
         [Fact]
-        public void ADoubleClickOnTheRequiredCellStoresTheNextStatusAndShowsIt()
+        public void ADoubleClickOnTheRequiredCellStoresTheNextStatusAndShowsItAndAClickOnAHeaderDoesNothing()
         {
             var gv = Start();
             var widget = new EmployeeChartWidget(gv);
@@ -104,6 +110,11 @@ namespace TELBELIA.Tests
             try
             {
                 var row = Row(gv, "Training");
+                Assert.Equal("Required( default)", row.Cells["cRequired"].Value);
+
+                ClickHeader(widget, "gv__CellMouseDoubleClick", gv, "cRequired", MouseButtons.Left);
+                ClickHeader(widget, "gv_CellMouseClick", gv, "chk", MouseButtons.Left);
+                ClickHeader(widget, "gv_CellMouseClick", gv, "ccFiles", MouseButtons.Right);
                 Assert.Equal("Required( default)", row.Cells["cRequired"].Value);
 
                 gv.DoubleClickCell("cRequired", row);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DBMapper;
 using TELBELIA.DomainModel.Personal;
+using TELBELIA.Persistence.Cloud.CheckIn;
 using TELBELIA.Persistence.Facade.Personal;
 using Xunit;
 
@@ -65,6 +66,23 @@ namespace TELBELIA.Tests
             finally
             {
                 TestDatabase.Execute("delete from personal.chart_items where employee in (9001, 9002)");
+            }
+        }
+
+        [Fact]
+        public void CheckInEmployeesFromTheCloudAreReadBackAlsoWithAnAmpersandInTheName()
+        {
+            var path = System.IO.Path.GetTempFileName();
+            TestDatabase.Execute("insert into personal.vCheckInEmployees (FirstName, LastName) values ('ANN & CO', 'O<BRIEN')");
+            try
+            {
+                CheckInEmployeeFacade.LoadFromCloud(path);
+                Assert.Contains(CheckInEmployeeFacade.All, x => x.FirstName == "ANN & CO" && x.LastName == "O<BRIEN");
+            }
+            finally
+            {
+                TestDatabase.Execute("delete from personal.vCheckInEmployees where FirstName = 'ANN & CO'");
+                System.IO.File.Delete(path);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace TELBELIA.Tests
         }
 
         [Fact]
-        public void LoginAcceptsBothPasswordHashesAndThePlainPasswordOnlyOfASingleUser()
+        public void LoginAcceptsBothPasswordHashesAndNoPlainPasswordEvenOfASingleUser()
         {
             TestDatabase.Start("NO_DEPARTMENT", "login_test_users");
             TestDatabase.Execute("create table if not exists login_test_users like users");
@@ -44,8 +44,7 @@ namespace TELBELIA.Tests
 
                 TestDatabase.Execute("delete from login_test_users where UserId <> 3");
                 CommonUserService.Reset();
-                Assert.Equal("Plain", CommonUserService.CheckLogin(3, "three")?.Name);
-                Assert.Null(CommonUserService.CheckLogin(3, "wrong"));
+                Assert.Null(CommonUserService.CheckLogin(3, "three"));
             }
             finally
             {

@@ -98,7 +98,7 @@ namespace TELBELIA.Persistence.Billing
 		public DateTime? LastUpdate(DateTime from, DateTime to)
 		{
 			var log = cache_.Where(x => x.StartDate <= from && x.EndDate >= to)
-				.OrderBy(x => x.DateRecord).FirstOrDefault();
+				.OrderBy(x => x.DateRecord).LastOrDefault();
 			return log?.DateRecord ?? null;
 		}
 

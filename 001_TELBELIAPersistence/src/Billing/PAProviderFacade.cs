@@ -62,6 +62,7 @@ namespace TELBELIA.Persistence.Billing
                 }
 
                 frm.ShowDialog();
+                frm.Dispose();
             }
         }
 

@@ -40,7 +40,7 @@ namespace TELBELIA.Persistence.Billing
             int res = 0;
             foreach (DateTime d in rateDates)
             {
-                if (date > d)
+                if (date >= d)
                     res++;
             }
             return res;

@@ -33,7 +33,7 @@ namespace TELBELIA.Persistence.ChildCare
 
             foreach (var g in groups)
             {
-                if (g.GroupId == group)
+                if (g.GroupId == group && g.Date.HasValue && g.DateTo.HasValue)
                 {
                     var r = DTime.HasIntersection(from, to, g.Date.Value, g.DateTo.Value);
 

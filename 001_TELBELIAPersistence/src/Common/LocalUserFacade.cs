@@ -78,7 +78,7 @@ namespace TELBELIA.Persistence.Common
             {
                 string p1 = Utils.text.EncodeUserPasswordUnicode(password);
                 string p2 = Utils.text.EncodeUserPasswordBase64(password);
-                if ((lu.Password == p1 || lu.Password == p2) || (users_.Count == 1 && lu.Password == password))
+                if (lu.Password == p1 || lu.Password == p2)
                     return lu;
             }
             return null;

@@ -31,7 +31,7 @@ namespace CommonPersonal
 
         void gv_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            if (service_.ReadOnly)
+            if (service_.ReadOnly || e.RowIndex < 0)
                 return;
 
             if (e.Button == MouseButtons.Left && gv_.Columns[e.ColumnIndex].Name == "chk")
@@ -208,6 +208,8 @@ namespace CommonPersonal
 
         void gv__CellMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
+            if (e.RowIndex < 0)
+                return;
             ChartType ct = gv_.Rows[e.RowIndex].Tag as ChartType;
             if (ct != null && !string.IsNullOrEmpty(service_.SSN))
             {

@@ -22,6 +22,7 @@ namespace Database.Connection
             canAdd_ = canAdd;
             canDeactivate_ = canDeactivate;
             InitializeComponent();
+            ReadOnly = false;
             Text = "Files " + uid;
             LoadFiles();
         }
@@ -144,9 +145,9 @@ namespace Database.Connection
 
         void btnBrowse_Click(object sender, EventArgs e)
         {
-            var fd = new FolderBrowserDialog { SelectedPath = folder_ };
-            if (fd.ShowDialog(this) == DialogResult.OK)
-                teFolder.Text = fd.SelectedPath;
+            using (var fd = new FolderBrowserDialog { SelectedPath = folder_ })
+                if (fd.ShowDialog(this) == DialogResult.OK)
+                    teFolder.Text = fd.SelectedPath;
         }
 
         void btnOK_Click(object sender, EventArgs e)

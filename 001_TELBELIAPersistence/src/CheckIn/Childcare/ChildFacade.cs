@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Xml;
 
 namespace TELBELIA.Persistence.CheckIn.Childcare
@@ -95,7 +96,7 @@ namespace TELBELIA.Persistence.CheckIn.Childcare
         public static void LoadFromCloud(string path)
         {
             var lines = new List<string> { "<data>" };
-            lines.AddRange(Load().Select(x => $"<child id='{x.Id}' lastname='{x.LastName.Replace("'", "-")}' firstname='{x.FirstName.Replace("'", "-")}' groupId='{(x.CurrentGroupId == null ? "0" : x.CurrentGroupId.Value.ToString())}' code='{x.Code}' caps='{(x.Caps ? 1 : 0)}' msg='{(x.Msg == null ? "" : x.Msg.Replace("'", "-").Trim(' ', '\n', '\r'))}'/>"));
+            lines.AddRange(Load().Select(x => $"<child id='{x.Id}' lastname='{SecurityElement.Escape(x.LastName.Replace("'", "-"))}' firstname='{SecurityElement.Escape(x.FirstName.Replace("'", "-"))}' groupId='{(x.CurrentGroupId == null ? "0" : x.CurrentGroupId.Value.ToString())}' code='{SecurityElement.Escape(x.Code)}' caps='{(x.Caps ? 1 : 0)}' msg='{(x.Msg == null ? "" : SecurityElement.Escape(x.Msg.Replace("'", "-").Trim(' ', '\n', '\r')))}'/>"));
             lines.Add("</data>");
             File.WriteAllLines(path, lines.ToArray());
             LoadFromXml(path, true);
@@ -172,7 +173,7 @@ namespace TELBELIA.Persistence.CheckIn.Childcare
                         var sign = s.Value;
                         if (sign.Type == SignInType.SignIn)
                         {
-                            ChildVisitFacade.Create((uint)sign.ClientId, DateTime.Now.Date);
+                            ChildVisitFacade.Create((uint)sign.ClientId, sign.Time.Date);
                             CheckInFacade.Create((uint)sign.ClientId, (uint)sign.Type, null, null);
                         }
                         else

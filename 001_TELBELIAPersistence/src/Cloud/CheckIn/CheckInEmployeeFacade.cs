@@ -4,6 +4,7 @@ using System.Linq;
 using DBMapper;
 using TELBELIA.DomainModel.Cloud.CheckIn;
 using System.IO;
+using System.Security;
 using System.Xml;
 
 namespace TELBELIA.Persistence.Cloud.CheckIn {
@@ -62,7 +63,7 @@ namespace TELBELIA.Persistence.Cloud.CheckIn {
         {
 
            List<string> list = new List<string>() { "<data>" };
-           list.AddRange(CheckInEmployeeFacade.Reader.List().Select(x => string.Format("<employee lastname='{0}' firstname='{1}' id='{2}'/>", x.LastName.Replace( "'", "-" ), x.FirstName.Replace( "'", "-" ), x.EmployeeId)));
+           list.AddRange(CheckInEmployeeFacade.Reader.List().Select(x => string.Format("<employee lastname='{0}' firstname='{1}' id='{2}'/>", SecurityElement.Escape(x.LastName.Replace( "'", "-" )), SecurityElement.Escape(x.FirstName.Replace( "'", "-" )), x.EmployeeId)));
            list.Add("</data>");
 
            File.WriteAllLines(path, list.ToArray());

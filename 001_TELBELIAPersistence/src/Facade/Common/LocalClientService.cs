@@ -189,8 +189,7 @@ namespace TELBELIA.Persistence.Facade.Common {
             if (user != null) {
                 var newHash = Utils.text.EncodeUserPasswordBase64(password);
                 var oldHash = Utils.text.EncodeUserPasswordUnicode(password);
-                if (user.Password == newHash || user.Password == oldHash ||
-                    GetWithoutRemote().Count == 1 && user.Password == password)
+                if (user.Password == newHash || user.Password == oldHash)
                     return user;
             }
             return null;

@@ -44,7 +44,7 @@ namespace TELBELIA.Persistence.Facade.Personal
                     ChartTypeId = chartTypeId
                 };
                 bool res = TransactorWC.Run(conn, (c, t) => Instance.Save(c, t, index), out error);
-                all_.Add(index);
+                if (res) all_.Add(index);
                 return res;
             }
             return true;
@@ -57,7 +57,7 @@ namespace TELBELIA.Persistence.Facade.Personal
             if (item != null)
             {
                 bool res = TransactorWC.Run(conn, (c, t) => ChartTypeIndexFacade.Instance.Delete(c, t, item), out error);
-                all_.Remove(item);
+                if (res) all_.Remove(item);
                 return res;
             }
             return true;

@@ -72,19 +72,21 @@ namespace Database.Connection
         /// </summary>
         public bool AddWithDate(List<string> files, IWin32Window owner)
         {
-            var fd = new Utils.Dialog.AskDate();
-            fd.Value = DateTime.Today;
-            if (files.Count == 0 || fd.ShowDialog(owner) != DialogResult.OK)
-                return false;
-            try
+            using (var fd = new Utils.Dialog.AskDate())
             {
-                files.ForEach(x => Add(x, fd.Value));
+                fd.Value = DateTime.Today;
+                if (files.Count == 0 || fd.ShowDialog(owner) != DialogResult.OK)
+                    return false;
+                try
+                {
+                    files.ForEach(x => Add(x, fd.Value));
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show(e.Message);
+                }
+                return true;
             }
-            catch (Exception e)
-            {
-                MessageBox.Show(e.Message);
-            }
-            return true;
         }
     }
 

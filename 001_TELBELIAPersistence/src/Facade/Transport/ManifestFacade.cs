@@ -85,7 +85,7 @@ namespace TELBELIA.Persistence.Facade.Transport
 				var value = text.Substring(position, post - position + 1).Trim('"');
 				position = post + 1 < text.Length ? post + 1 : -1;
 				if (position >= 0 && position < text.Length && text[position] == ',')
-					position = position + 1;
+					position = position + 1 < text.Length ? position + 1 : -1;
 				return value;
 			}
 			else

@@ -16,10 +16,10 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
     public partial class ClientNurseFacade : BaseFacade<ClientNurse>
     {
         #region All
-        static Dictionary<int, List<ClientNurse>> all_ = new Dictionary<int,List<ClientNurse>>();
+        static Dictionary<Tuple<int, ServiceType>, List<ClientNurse>> all_ = new Dictionary<Tuple<int, ServiceType>, List<ClientNurse>>();
         public static void Reset(int clientId)
         {
-            all_.Remove(clientId);
+            foreach (var key in all_.Keys.Where(k => k.Item1 == clientId).ToList()) all_.Remove(key);
         }
         static List<ClientNurse> LoadList(ILocalClient client, ServiceType type)
         {
@@ -43,8 +43,9 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
         public static ClientNurse Get(ILocalClient client, ServiceType type, int sort)
         {
             if (client == null || client.RemoteId == null) return null;
-            if (!all_.ContainsKey(client.RemoteId.Value)) all_[client.RemoteId.Value] = LoadList(client, type);
-            return all_[client.RemoteId.Value].FirstOrDefault(f => f.Sort == sort);
+            var key = Tuple.Create(client.RemoteId.Value, type);
+            if (!all_.ContainsKey(key)) all_[key] = LoadList(client, type);
+            return all_[key].FirstOrDefault(f => f.Sort == sort);
         }
         #endregion 
     }

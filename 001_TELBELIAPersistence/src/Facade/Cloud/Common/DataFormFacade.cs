@@ -27,12 +27,14 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
         public List<DataForm> GetLastFormsByEffectiveDate(System.Data.IDbConnection conn, List<int> clientIds,
             string formCode)
         {
-            var cmd = conn.CreateCommand();
-            cmd.CommandType = System.Data.CommandType.StoredProcedure;
-            cmd.CommandText = "telbelia_global.GetLastFormsByEffectiveDate";
-            database.AddParam(cmd, "clientIds", clientIds == null || !clientIds.Any() ? "" : string.Join(",", clientIds));
-            database.AddParam(cmd, "formCode", formCode);
-            return Loader.LoadList<DataForm>(cmd);
+            using (var cmd = conn.CreateCommand())
+            {
+                cmd.CommandType = System.Data.CommandType.StoredProcedure;
+                cmd.CommandText = "telbelia_global.GetLastFormsByEffectiveDate";
+                database.AddParam(cmd, "clientIds", clientIds == null || !clientIds.Any() ? "" : string.Join(",", clientIds));
+                database.AddParam(cmd, "formCode", formCode);
+                return Loader.LoadList<DataForm>(cmd);
+            }
         }
 
         public void CreateNewFormsWithFields(System.Data.IDbConnection conn, Dictionary<DataForm, List<DataFormField>> fields, List<int> removingFormIds=null)

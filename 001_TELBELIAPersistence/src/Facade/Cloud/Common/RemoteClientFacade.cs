@@ -269,7 +269,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
 
             if (remoteClient == null)
             {
-                remoteClient = new Client()
+                var newClient = new Client()
                 {
                     Medicaid = medicaid,
                     SSNCode = ssn,
@@ -282,7 +282,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
                     BirthDate = local.DOB.Value
                 };
 
-                var form = new ClientForm(remoteClient, service, ClientEditPermission.EditAll);
+                var form = new ClientForm(newClient, service, ClientEditPermission.EditAll);
 
                 form.SetSaveTitle("Create Client");
                 form.Save = (c) =>
@@ -381,7 +381,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
 
             if (remoteClient == null)
             {
-                remoteClient = new Client()
+                var newClient = new Client()
                 {
                     Medicaid = medicaid,
                     SSNCode = ssn,
@@ -394,7 +394,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
                     BirthDate = local.DOB.Value
                 };
 
-                var form = new ClientForm(remoteClient, service, ClientEditPermission.EditAll);
+                var form = new ClientForm(newClient, service, ClientEditPermission.EditAll);
 
                 form.SetSaveTitle("Create Client");
                 form.Save = (c) =>

@@ -169,7 +169,8 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
                 var data = wc.DownloadData(url);
                 using (var stream = new System.IO.MemoryStream(data))
                 {
-                    image = System.Drawing.Image.FromStream(stream);
+                    using (var streamImage = System.Drawing.Image.FromStream(stream))
+                        image = new System.Drawing.Bitmap(streamImage);
                 }
             }
 
@@ -186,6 +187,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
         {
             error = "";
             CurrentUser = null;
+            CurrentUserSignature = null;
             CurrentDepartmentId = null;
             CurrentDepartmentTitle = null;
             if (!string.IsNullOrEmpty(email))

@@ -22,6 +22,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
             editForm.Addresses = BaseReadFacade<VKDCClient>.Reader.List(BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.RemoteId == client.RemoteId));
             if (editForm.ShowDialog() != DialogResult.OK) return false;
             var clientUpdate = RemoteClientFacade.GetById(client.RemoteId, true);
+            if (clientUpdate == null) return false;
             if (string.IsNullOrEmpty(editForm.PartialSave) || editForm.PartialSave == "REAL")
             {
                 clientUpdate.Address1 = realAddress.Address;

@@ -23,7 +23,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services {
 
         public static bool AddNew(ILocalClient client, DateTime date) {
             if (client == null || !client.RemoteId.HasValue) return false;
-            var room = new ClientEmergencyRoom { ClientId = client.RemoteId.Value, Date = DateTime.Today };
+            var room = new ClientEmergencyRoom { ClientId = client.RemoteId.Value, Date = date };
             var form = new TELBELIA.Persistence.Forms.Cloud.Common.EditClientEmergencyRoomForm(room);
             if (form.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
                 room.SourceDb = null;

@@ -30,7 +30,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
             var newRoom = new ClientTBTest
             {
                 ClientId = client.RemoteId.Value,
-                Date = DateTime.Today,
+                Date = date,
             };
             var editForm = new EditClientTBTestForm(newRoom);
             if (editForm.ShowDialog() != DialogResult.OK) return false;

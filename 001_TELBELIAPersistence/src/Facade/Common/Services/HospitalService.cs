@@ -31,7 +31,9 @@ namespace TELBELIA.Persistence.Facade.Common.Services
             if (form.ShowDialog() == DialogResult.OK)
             {
                 string error = string.Empty;
-                return Save(client, (form.Value as Hospital)?.HospitalId, sort, ref error);
+                var saved = Save(client, (form.Value as Hospital)?.HospitalId, sort, ref error);
+                if (!saved) MessageBox.Show(error);
+                return saved;
             }
 
             return false;

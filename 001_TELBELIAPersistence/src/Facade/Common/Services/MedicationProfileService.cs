@@ -5,8 +5,8 @@ namespace TELBELIA.Persistence.Facade.Common.Services {
     public static class MedicationProfileService {
         public static void Edit(ILocalClient client) {
             var isMedicationProfile = false;
-            var form = new MedicationProfileForm(client, isMedicationProfile);
-            form.ShowDialog();
+            using (var form = new MedicationProfileForm(client, isMedicationProfile))
+                form.ShowDialog();
         }
     }
 }

@@ -31,14 +31,16 @@ namespace TELBELIA.Persistence.Facade.Common.Services
                 return false;
             }
             var nurseCombobox = new List<User> { new User { UserId = 0, Name = "" } }.Union(All).ToArray();
-            var form = new AskItem(nurseCombobox, "UserId", "Name");
-            form.Value = Get(client, sort);
-            if (form.ShowDialog() == DialogResult.OK)
+            using (var form = new AskItem(nurseCombobox, "UserId", "Name"))
             {
-                string error = string.Empty;
-                int? nurseId = (form.Value as User)?.UserId;
-                if (nurseId <= 0) nurseId = null;
-                return Save(client, nurseId, sort, ref error);
+                form.Value = Get(client, sort);
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    string error = string.Empty;
+                    int? nurseId = (form.Value as User)?.UserId;
+                    if (nurseId <= 0) nurseId = null;
+                    return Save(client, nurseId, sort, ref error);
+                }
             }
             return false;
         }
@@ -58,6 +60,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
 
         static bool Save(ILocalClient client, int? nurseId, int sort, ref string error)
         {
+            if (client.RemoteId == null) return false;
             ClientNurse nurse = ClientNurseFacade.Get(client, ClientApplicationService.Current.DepartmentType.Value, sort);
             ClientNurseFacade.Reset(client.RemoteId.Value);
             if (nurseId == null && nurse != null)

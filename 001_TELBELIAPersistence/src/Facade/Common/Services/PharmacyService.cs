@@ -13,8 +13,8 @@ namespace TELBELIA.Persistence.Facade.Common.Services
         {
             if (client.RemoteId.HasValue)
             {
-                var f = new SelectPharmacyForm(client);
-                f.ShowDialog();
+                using (var f = new SelectPharmacyForm(client))
+                    f.ShowDialog();
                 return true;
             }
 

@@ -14,12 +14,14 @@ namespace TELBELIA.Persistence.Facade.Common.Services
         public static bool Edit(ILocalClient client)
         {
             var items = LookupFacade.GetValues(1).ToArray();
-            var form = new AskItem(items, "LookupValueId", "Value");
-            form.Value = GetRemote(client);
-            if (form.ShowDialog() == DialogResult.OK)
+            using (var form = new AskItem(items, "LookupValueId", "Value"))
             {
-                string error = string.Empty;
-                return Save(client, (((LookupValue)form.Value)?.LookupValueId), ref error);
+                form.Value = GetRemote(client);
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    string error = string.Empty;
+                    return Save(client, (((LookupValue)form.Value)?.LookupValueId), ref error);
+                }
             }
             return false;
         }

@@ -404,6 +404,8 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
         /// <returns></returns>
         public bool Validate(ref string message, LocalClientService service)
         {
+            remoteClient_ = null;
+            localClient_ = null;
             bool validated = ValidateData(ref message); if (!validated) return validated;
             //
             validated = ValidateRemoteClient(ref message); if (!validated) return validated;

@@ -57,6 +57,7 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
             teLast.Text = client.LastName;
             teMiddle.Text = client.MiddleName;
             dtpBirth.Value = client.BirthDate == DateTime.MinValue ? DateTime.Today : client.BirthDate;
+            dtpBirth.Checked = client.BirthDate != DateTime.MinValue;
             SelectLookup(cobSex, client.Sex);
             SelectLookup(cobRace, client.Race);
             SelectLookup(cobMarital, client.Marital);
@@ -83,7 +84,7 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
             client_.FirstName = teFirst.Text.Trim();
             client_.LastName = teLast.Text.Trim();
             client_.MiddleName = teMiddle.Text.Trim();
-            client_.BirthDate = dtpBirth.Value.Date;
+            client_.BirthDate = dtpBirth.Checked ? dtpBirth.Value.Date : DateTime.MinValue;
             client_.Sex = Lookup(cobSex);
             client_.Race = Lookup(cobRace);
             client_.Marital = Lookup(cobMarital);
@@ -124,7 +125,7 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
             teLast = (TextBox)row("Last Name", new TextBox { Name = "teLast" });
             teFirst = (TextBox)row("First Name", new TextBox { Name = "teFirst" });
             teMiddle = (TextBox)row("Middle Name", new TextBox { Name = "teMiddle" });
-            dtpBirth = (DateTimePicker)row("Date of Birth", new DateTimePicker { Name = "dtpBirth", Format = DateTimePickerFormat.Custom, CustomFormat = "MM/dd/yyyy" });
+            dtpBirth = (DateTimePicker)row("Date of Birth", new DateTimePicker { Name = "dtpBirth", Format = DateTimePickerFormat.Custom, CustomFormat = "MM/dd/yyyy", ShowCheckBox = true });
             cobSex = (ComboBox)row("Sex", LookupCombo("cobSex", LookupField.Sex));
             cobRace = (ComboBox)row("Race", LookupCombo("cobRace", LookupField.Race));
             cobMarital = (ComboBox)row("Marital Status", LookupCombo("cobMarital", LookupField.Marital));

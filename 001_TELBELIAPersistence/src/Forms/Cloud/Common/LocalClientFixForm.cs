@@ -122,7 +122,7 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
 
         private void gvFields_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == cAction.Index)
+            if (e.ColumnIndex == cAction.Index && e.RowIndex >= 0)
             {
                 ClientCompareField field = gvFields.Rows[e.RowIndex].Tag as ClientCompareField;
                 if (field != null)

@@ -6,6 +6,7 @@ using TELBELIA.Persistence.Facade;
 using TELBELIA.Persistence.Facade.Cloud.Common;
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace TELBELIA.DomainModel.Cloud.EVNENIA
@@ -83,6 +84,7 @@ namespace TELBELIA.DomainModel.Cloud.EVNENIA
 
             tblScheduleInfo.RowCount = sof.Shifts.Count + 2;
             tblScheduleInfo.RowStyles.Clear();
+            foreach (var c in tblScheduleInfo.Controls.Cast<Control>().ToList()) c.Dispose();
             tblScheduleInfo.Controls.Clear();
 
             // Add starts-at row
