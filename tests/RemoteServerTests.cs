@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using TELBELIA.RemoteServer;
 using Xunit;
 
@@ -63,6 +64,44 @@ namespace TELBELIA.Tests
             var all = Provider.All;
             Assert.NotEmpty(all);
             Assert.Equal(rows.OrderBy(r => r), all.Select(p => string.Join("|", fields.Values.Select(f => f(p) ?? ""))).OrderBy(r => r));
+        }
+
+        class Driver : CMN.DBItem<Driver> { }
+
+        class SameSSN : sql.IRecordEqualer<Driver>
+        {
+            public bool IsEqual(Driver a, Driver b) => a.getString("ssn") == b.getString("ssn");
+        }
+
+        /// <summary>Manager's copy of the remote records into the local table (AppendTableToLocal or ReplaceTableOnLocal), which must report success.</summary>
+        static void CopyToLocal(string method, List<Driver> local, List<Driver> remote, SameSSN comparer)
+        {
+            var args = new object[] { local, remote, "", comparer };
+            var copy = typeof(Manager).GetMethods(BindingFlags.NonPublic | BindingFlags.Static)
+                                      .Single(m => m.Name == method && m.GetParameters()[0].ParameterType != typeof(string));
+            Assert.True((bool)copy.MakeGenericMethod(typeof(Driver)).Invoke(null, args), (string)args[2]);
+        }
+
+        [Fact]
+        public void RemoteRecordsAreCopiedToTheLocalTableAndTheCopyReportsItsSuccess()
+        {
+            Driver.DBTable = "telbelia_local.drivers";
+            Func<string, Driver> driver = ssn => { var d = new Driver(); d.Fields["ssn"] = ssn; return d; };
+            var local = new List<Driver> { driver("977-08-0001") };
+            var remote = new List<Driver> { driver("977-08-0001"), driver("977-08-0002") };
+            var copied = "select ssn from telbelia_local.drivers where ssn like '977-08-%' order by ssn";
+            try
+            {
+                CopyToLocal("AppendTableToLocal", local, remote, new SameSSN());
+                Assert.Equal(new[] { "977-08-0002" }, Column(copied));
+
+                CopyToLocal("ReplaceTableOnLocal", local, remote, null);
+                Assert.Equal(new[] { "977-08-0001", "977-08-0002", "977-08-0002" }, Column(copied));
+            }
+            finally
+            {
+                TestDatabase.Execute("delete from telbelia_local.drivers where ssn like '977-08-%'");
+            }
         }
 
         static List<string> Column(string sql)

@@ -48,9 +48,9 @@ namespace TELBELIA.RemoteServer
         {
             var recordsOnRemoteButNotOnLocal = remoteRecords.Where(r => !localRecords.Any(lr => comparer.IsEqual(r, lr))); // If item on remote is not matched with any item on local then it is a record that need to be inserted to local.
 
+            var ok = true;
             if (recordsOnRemoteButNotOnLocal.Any())
             {
-                var ok = false;
                 foreach (var record in recordsOnRemoteButNotOnLocal)
                 {
 
@@ -59,7 +59,7 @@ namespace TELBELIA.RemoteServer
                 }
             }
 
-            return false;
+            return ok;
         }
 
         static bool ReplaceTableOnLocal<T>(List<T> localRecords, List<T> remoteRecords, ref string err, IRecordEqualer<T> comparer = null) where T : DBItem<T>, new()
@@ -68,9 +68,9 @@ namespace TELBELIA.RemoteServer
                 remoteRecords.Where(r => !localRecords.Any(lr => comparer.IsEqual(r, lr))) : // If item on remote is not matched with any item on local then it is a new record that need to be inserted to local.
                 remoteRecords.ToList(); // If no comparer is specified then entire table is going to be replicated from remote.
 
+            var ok = true;
             if (recordsOnRemoteButNotOnLocal.Any())
             {
-                var ok = false;
                 foreach (var record in recordsOnRemoteButNotOnLocal)
                 {
                     record.Id = 0;
@@ -78,7 +78,7 @@ namespace TELBELIA.RemoteServer
                     if (!ok) break;
                 }
             }
-            return false;
+            return ok;
         }
 
         // This is a reusable proc
