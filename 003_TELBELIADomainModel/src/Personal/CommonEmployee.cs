@@ -64,13 +64,13 @@ namespace TELBELIA.DomainModel.Personal
      {
      Table("personal.employees");
      Map(x => x.EmployeeId).Column("id").Identity();
-     Map(x => x.CountyId).Column("county").Identity();
-     Map(x => x.SexId).Column("sex").Identity();
-     Map(x => x.MaritalId).Column("marital").Identity();
-     Map(x => x.RaceId).Column("race").Identity();
-     Map(x => x.LanguageId).Column("language").Identity();
-     Map(x => x.CultureId).Column("culture").Identity();
-     Map(x => x.MigrationId).Column("migration").Identity();
+     Map(x => x.CountyId).Column("county");
+     Map(x => x.SexId).Column("sex");
+     Map(x => x.MaritalId).Column("marital");
+     Map(x => x.RaceId).Column("race");
+     Map(x => x.LanguageId).Column("language");
+     Map(x => x.CultureId).Column("culture");
+     Map(x => x.MigrationId).Column("migration");
      MapAll();
      }
      }

@@ -73,7 +73,7 @@ namespace TELBELIA.DomainModel.Cloud.Common {
         get {
            return string.Format("{0}{1}, {2}{3}",
                   Phone1, string.IsNullOrEmpty(PhoneExt1) ? "" : " (" + PhoneExt1 + ")",
-                  Phone2, string.IsNullOrEmpty(PhoneExt2) ? "" : " (" + PhoneExt2 + ")").Trim(',' ,'(' ,')', '-', ' ');
+                  Phone2, string.IsNullOrEmpty(PhoneExt2) ? "" : " (" + PhoneExt2 + ")").Trim(',', '-', ' ');
         }
      }
 
