@@ -34,15 +34,17 @@ namespace TELBELIA.PrintService
 				return false;
 			}
 
-			var d = new SelectChartLocationForm(clientId.Value, FormCode, GetConnection);
-			if (d.ShowDialog() != DialogResult.OK)
-				return false;
+			using (var d = new SelectChartLocationForm(clientId.Value, FormCode, GetConnection))
+			{
+				if (d.ShowDialog() != DialogResult.OK)
+					return false;
 
-			int? packageId = d.SelectedPackageId;
-			PrintBehavior.SendToFTP(pages);
-			PrintBehavior.AddToChart(Caption, pdfInfoList, signatures, d.SelectedPackageId, FormCode, d.NewDefinitionId, d.NewDefinitionCaption);
-			RemoteUserFacade.OpenChart(clientId, packageId);
-			return true;
+				int? packageId = d.SelectedPackageId;
+				PrintBehavior.SendToFTP(pages);
+				PrintBehavior.AddToChart(Caption, pdfInfoList, signatures, d.SelectedPackageId, FormCode, d.NewDefinitionId, d.NewDefinitionCaption);
+				RemoteUserFacade.OpenChart(clientId, packageId);
+				return true;
+			}
 		}
 
 		public DBMapper.Service.Connector.GetConnectionDelegate GetConnection { get; set; }

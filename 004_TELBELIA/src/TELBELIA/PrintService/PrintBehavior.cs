@@ -395,19 +395,26 @@ namespace TELBELIA.PrintService {
 
                     if (f.ShowDialog() == DialogResult.OK)
                     {
-
+                        PageRange.Clear();
                         if (f.Value.Length > 0)
                         {
-                            string[] pp = f.Value.Trim().Split(',', ';');
+                            string[] pp = f.Value.Trim().Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
                             foreach (string p in pp)
                             {
                                 string[] ppp = p.Trim().Split('-');
                                 if (ppp.Length > 0)
                                 {
-                                    int start = (ppp[0].Trim().Length == 0) ? -1 : Convert.ToInt32(ppp[0]);
+                                    int start = -1, end = -1;
+                                    if (ppp[0].Trim().Length > 0 && !int.TryParse(ppp[0], out start)
+                                        || ppp.Length > 1 && ppp[1].Trim().Length > 0 && !int.TryParse(ppp[1], out end))
+                                    {
+                                        MessageBox.Show("Wrong page range: " + p);
+                                        e.Cancel = true;
+                                        break;
+                                    }
                                     int[] pi = { start, start };
                                     if (ppp.Length > 1)
-                                        pi[1] = (ppp[1].Trim().Length == 0) ? -1 : Convert.ToInt32(ppp[1]);
+                                        pi[1] = end;
                                     PageRange.Add(pi);
                                 }
                             }
@@ -431,6 +438,7 @@ namespace TELBELIA.PrintService {
 
             if(currentPage_ == 0 && Document.PrintController.IsPreview)
             {
+                pageImages_.ForEach(x => x.Dispose());
                 pageImages_.Clear();
             }
             if (currentPage_ == 0 && PreparePages != null)
@@ -453,6 +461,7 @@ namespace TELBELIA.PrintService {
                 PrintPage(e, pgx);
 
                 pgx.Save();
+                pgx.Dispose();
 
                 pageImages_.Add(bitmap);
 
@@ -482,7 +491,7 @@ namespace TELBELIA.PrintService {
                         break;
                     }
                 }
-                e.HasMorePages = currentPage_ < pageImages_.Count;
+                e.HasMorePages = Enumerable.Range(1, pageImages_.Count).Any(x => x > currentPage_ && InRange(x));
             }
 
         }
@@ -574,6 +583,7 @@ namespace TELBELIA.PrintService {
                                 foreach (var sign in signs)
                                     DrawSignature(sign, gr);
                                 gr.Save();
+                                gr.Dispose();
                                 images.Add(im);
                                 Trace("Done with signatures");
                             }
@@ -597,7 +607,11 @@ namespace TELBELIA.PrintService {
                             Trace("Error:" + ex.Message);
                             e.Cancel = true;
                             MessageBox.Show("Unexpected error while print into pdf file.\nPlease, try to print again.\nError:" + ex.Message);
+                            p.Stop();
+                            Cursor.Current = cur;
+                            return;
                         }
+                        images.Where(x => !pageImages_.Contains(x)).ToList().ForEach(x => x.Dispose());
                         pageIndex += pdf.PageCount;
                         Trace("Produce Pdf - End");
                     }
@@ -745,7 +759,7 @@ namespace TELBELIA.PrintService {
                         {
                             Trace("Save file '" + PdfInfoListName[file] + "'");
                             if (File.Exists(PdfInfoListName[file]))
-                                PdfInfoListName[file] = PdfInfoListName[file].Replace("." + file.Ext, DateTime.Now.ToString(" MMddyyyyHHmmss") + "." + file.Ext);
+                                PdfInfoListName[file] = Path.Combine(Path.GetDirectoryName(PdfInfoListName[file]), Path.GetFileName(PdfInfoListName[file]).Replace("." + file.Ext, DateTime.Now.ToString(" MMddyyyyHHmmss") + "." + file.Ext));
                             File.WriteAllBytes(PdfInfoListName[file], pages[file]);
                             Trace("Saved '" + PdfInfoListName[file] + "'");
                         }

@@ -14,8 +14,8 @@ namespace EVNENIA.Report.Tool1
         public static SizeF GetSize(PrintPageEventArgs e, string text, string style)
         {
             LineString element = new LineString(text, style);
-            StringFormat format = new StringFormat();
-            return  e.Graphics.MeasureString(element.Text, element.Font, new PointF(), format);
+            using (StringFormat format = new StringFormat())
+                return  e.Graphics.MeasureString(element.Text, element.Font, new PointF(), format);
         }
 
         protected const string SHStyle_Title = "fontFamily:Arial;fontSize:18;fontStyle:bold";
@@ -70,12 +70,14 @@ namespace EVNENIA.Report.Tool1
                     float d = dividers[i];
                     g.DrawLine(pen, new PointF(x + d, real.Top), new PointF(x + d, real.Bottom));
                 }
+                pen.Dispose();
             }
             bw = OuterBorderWidth;
             if (bw > 0)
             {
                 Pen pen = new Pen(DrawBrush, bw);
                 g.DrawRectangle(pen, real.X, real.Y, real.Width, real.Height);
+                pen.Dispose();
             }
 
         }

@@ -32,16 +32,16 @@ namespace EVNENIA.Report.Tool2
  
             try
             {
-                if (maxSize_ > 0 && CheckTextInBox(gr, text_, new Font(family_, maxSize), width, height) < 0)
+                if (maxSize_ > 0 && CheckSize(gr, maxSize, width, height) < 0)
                 {
                     midSize = maxSize_;
                 }
                 else
                 {
-                    while (CheckTextInBox(gr, text_, new Font(family_, maxSize), width, height) < 0)
+                    while (CheckSize(gr, maxSize, width, height) < 0)
                         maxSize += height / 10;
                     midSize = (minSize + maxSize) / 2;
-                    int hElement = CheckTextInBox(gr, text_, new Font(family_, midSize), width, height);
+                    int hElement = CheckSize(gr, midSize, width, height);
                     while (maxSize - minSize > eps)
                     {
                         if (hElement > 0)
@@ -54,11 +54,11 @@ namespace EVNENIA.Report.Tool2
                         }
                         if (maxSize - minSize < eps)
                         {
-                            midSize = minSize;
+                            midSize = minSize > 0 ? minSize : maxSize;
                             break;
                         }
                         midSize = (minSize + maxSize) / 2;
-                        hElement = CheckTextInBox(gr, text_, new Font(family_, midSize), width, height);
+                        hElement = CheckSize(gr, midSize, width, height);
                     }
                 }
 
@@ -72,6 +72,11 @@ namespace EVNENIA.Report.Tool2
             SizeF big = Measure(Lines, gr, font_);
             Width = big.Width;
             Height = big.Height;
+        }
+        private int CheckSize(Graphics gr, float size, float width, float height)
+        {
+            using (Font f = new Font(family_, size))
+                return CheckTextInBox(gr, text_, f, width, height);
         }
         public static int CheckTextInBox(Graphics gr, String s, Font f, float width, float height)
         {

@@ -54,7 +54,8 @@ namespace EVNENIA.Report.Tool2
                 {
                     g.DrawString("V", style.Font, Brushes.Black, rec, style.Format);
                 }
-                g.DrawRectangle(new Pen(Brushes.Black, 0.01f), rec.X, rec.Y, rec.Width, rec.Height);
+                using (Pen pen = new Pen(Brushes.Black, 0.01f))
+                    g.DrawRectangle(pen, rec.X, rec.Y, rec.Width, rec.Height);
                 return true;
             }
             return false;

@@ -166,6 +166,12 @@ namespace EVNENIA.Report.Tool2
                 if (cells_.ContainsKey(key))
                     cells_.Remove(key);
             }
+            for (int r = row; r < rows_.Count; r++)
+                rows_[r].index_ = r;
+            foreach (Cell cell in cells_.Values)
+                if (cell.row_ > row)
+                    cell.row_--;
+            cells_ = cells_.Values.ToDictionary(x => CellKey(x.col_, x.row_));
         }
         public Cell GetCell(int col, int row)
         {
@@ -269,7 +275,8 @@ namespace EVNENIA.Report.Tool2
 
             if (outerBorderWidth > 0)
             {
-                g.DrawRectangle(new Pen(Brushes.Black, outerBorderWidth), rf.X, rf.Y, rf.Width, rf.Height);
+                using (Pen pen = new Pen(Brushes.Black, outerBorderWidth))
+                    g.DrawRectangle(pen, rf.X, rf.Y, rf.Width, rf.Height);
             }
             if (innerBorderWidth > 0)
             {
@@ -282,21 +289,25 @@ namespace EVNENIA.Report.Tool2
                 {
                     g.DrawLine(pen, rf.Left, rows_[i].Top, rf.Right, rows_[i].Top);
                 }
+                pen.Dispose();
             }
             if (bottomBorderWidth > 0)
             {
                 Pen pen = new Pen(Brushes.Black, bottomBorderWidth);
-                g.DrawLine(pen, rf.Left, rows_[rows_.Count - 1].Top, rf.Right, rows_[rows_.Count - 1].Top);
+                g.DrawLine(pen, rf.Left, rf.Bottom, rf.Right, rf.Bottom);
+                pen.Dispose();
             }
             if (leftBorderWidth > 0)
             {
                 Pen pen = new Pen(Brushes.Black, leftBorderWidth);
                 g.DrawLine(pen, rf.Left, rows_[rows_.Count - 1].Top, rf.Left, rows_[rows_.Count - 1].Top + rows_[rows_.Count - 1].Height);
+                pen.Dispose();
             }
             if (rightBorderWidth > 0)
             {
                 Pen pen = new Pen(Brushes.Black, rightBorderWidth);
                 g.DrawLine(pen, rf.Right, rows_[rows_.Count - 1].Top, rf.Right, rows_[rows_.Count - 1].Top + rows_[rows_.Count - 1].Height);
+                pen.Dispose();
             }
 
             foreach (Cell c in cells_.Values)
@@ -306,30 +317,35 @@ namespace EVNENIA.Report.Tool2
                     RectangleF r = c.Rectangle;
                     Pen pen = new Pen(Brushes.Black, c.topBorderWidth);
                     g.DrawLine(pen, r.Left, r.Top, r.Right, r.Top);
+                    pen.Dispose();
                 }
                 if (c.bottomBorderWidth > 0)
                 {
                     RectangleF r = c.Rectangle;
                     Pen pen = new Pen(Brushes.Black, c.bottomBorderWidth);
                     g.DrawLine(pen, r.Left, r.Bottom, r.Right, r.Bottom);
+                    pen.Dispose();
                 }
                 if (c.rightBorderWidth > 0)
                 {
                     RectangleF r = c.Rectangle;
                     Pen pen = new Pen(Brushes.Black, c.rightBorderWidth);
                     g.DrawLine(pen, r.Right, r.Bottom, r.Right, r.Top);
+                    pen.Dispose();
                 }
                 if (c.leftBorderWidth > 0)
                 {
                     RectangleF r = c.Rectangle;
                     Pen pen = new Pen(Brushes.Black, c.leftBorderWidth);
                     g.DrawLine(pen, r.Left, r.Bottom, r.Left, r.Top);
+                    pen.Dispose();
                 }
                 if (c.outerBorderWidth > 0)
                 {
                     RectangleF r = c.Rectangle;
                     Pen pen = new Pen(Brushes.Black, c.outerBorderWidth);
                     g.DrawRectangle(pen, r.X, r.Y, r.Width, r.Height);
+                    pen.Dispose();
                 }
             }
             return true;
@@ -413,7 +429,7 @@ namespace EVNENIA.Report.Tool2
                     return sizeType_;
                 }
             }
-            private int index_ = -1;
+            internal int index_ = -1;
             private float height_ = 0;
             public Row(Table parent)
             {
@@ -569,8 +585,8 @@ namespace EVNENIA.Report.Tool2
             public float outerBorderWidth = 0;
             public float leftBorderWidth = 0;
             public float rightBorderWidth = 0;
-            private int row_ = -1;
-            private int col_ = -1;
+            internal int row_ = -1;
+            internal int col_ = -1;
             private Element element_ = null;
             public Element Element
             {

@@ -79,12 +79,13 @@ namespace  EVNENIA.Report.Tool2
                 RectangleF parentRec = parent_.Rectangle;
                 if (style_.CellBackColor != Color.White)
                 {
-                    g.FillRectangle(new Pen(style_.CellBackColor).Brush, parentRec);
+                    using (Brush back = new SolidBrush(style_.CellBackColor))
+                        g.FillRectangle(back, parentRec);
                 }
                 Brush brush = Brushes.Black;
                 if (style_.CellForeColor != Color.Black)
                 {
-                    brush = new Pen(style_.CellForeColor).Brush;
+                    brush = new SolidBrush(style_.CellForeColor);
                 }
                 if (AdjustFont) // use MaxAdjustFontSize
                 {
@@ -103,6 +104,10 @@ namespace  EVNENIA.Report.Tool2
                     Signature.Brush = brush;
                     Signature.Format = style_.Format;
                     Signature.AdjustFont = AdjustFont;
+                }
+                else if (style_.CellForeColor != Color.Black)
+                {
+                    brush.Dispose();
                 }
                 rf = new RectangleF(parentRec.X, parentRec.Y, parentRec.Width, parentRec.Height);
                 return true;

@@ -33,7 +33,7 @@ namespace TELBELIA.Report.Cloud.EVNENIA
                 {
                     Page p = AddPage();
                     PrintShift(p, sof, shift);
-                    if (!single_ || !Behavior.PdfInfoList.Any())
+                    if (single_ ? !Behavior.PdfInfoList.Any() : shift == sof.Shifts[0])
                         Behavior.PdfInfoList.Add(new CreateFileRequest
                         {
                             FormCode = "SOFReport",

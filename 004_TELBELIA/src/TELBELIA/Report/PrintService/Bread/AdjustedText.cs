@@ -30,16 +30,16 @@ namespace TELBELIA.Report.PrintService.Bread
             float s = 0;
             try
             {
-                if (maxSize_ > 0 && CheckTextInBox(gr, text_, new Font(family_, e), width, height) < 0)
+                if (maxSize_ > 0 && CheckSize(gr, e, width, height) < 0)
                 {
                     s = maxSize_;
                 }
                 else
                 {
-                    while (CheckTextInBox(gr, text_, new Font(family_, e), width, height) < 0)
+                    while (CheckSize(gr, e, width, height) < 0)
                         e += height / 10;
                     s = (b + e) / 2;
-                    int i = CheckTextInBox(gr, text_, new Font(family_, s), width, height);
+                    int i = CheckSize(gr, s, width, height);
                     while (e - b > eps)
                     {
                         if (i > 0)
@@ -50,9 +50,9 @@ namespace TELBELIA.Report.PrintService.Bread
                         {
                             b = s;
                         }
-                        if (e - b < eps) { s = b; break; }
+                        if (e - b < eps) { s = b > 0 ? b : e; break; }
                         s = (b + e) / 2;
-                        i = CheckTextInBox(gr, text_, new Font(family_, s), width, height);
+                        i = CheckSize(gr, s, width, height);
                     }
 
                 }
@@ -64,6 +64,11 @@ namespace TELBELIA.Report.PrintService.Bread
             SizeF sf = Measure(Lines, gr, font_);
             this.Width = sf.Width;
             this.Height = sf.Height;
+        }
+        int CheckSize(Graphics gr, float size, float width, float height)
+        {
+            using (Font f = new Font(family_, size))
+                return CheckTextInBox(gr, text_, f, width, height);
         }
         public static int CheckTextInBox(Graphics gr, string s, Font f, float width, float height)
         {
@@ -136,8 +141,9 @@ namespace TELBELIA.Report.PrintService.Bread
             FontFamily family, float maxSize = 0)
         {
             AdjustedText t = new AdjustedText(text, family, maxSize);
-            t.Adjust(gr, (int)rect.Width, (int)rect.Height);
+            t.Adjust(gr, rect.Width, rect.Height);
             t.Draw(gr, sf, rect, b);
+            t.font_.Dispose();
         }
         public void Draw(Graphics gr, StringFormat sf, RectangleF rect, Brush b)
         {

@@ -39,6 +39,9 @@ namespace TELBELIA.Report.PrintService.Bread
             {
                 w = CellRectangle(gr).Width;
             }
+			else if(widthPolicy_ == SizePolicy.Fixed) {
+				w = this.width_;
+			}
             else
             {
                 w = image_.Width / image_.HorizontalResolution;

@@ -31,6 +31,10 @@ namespace TELBELIA.Report.PrintService.Common
             {
                 w = CellRectangle(gr).Width;
             }
+            else if (widthPolicy_ == SizePolicy.Fixed)
+            {
+                w = width_;
+            }
             else
             {
                 w = image_.Width / image_.HorizontalResolution;

@@ -80,7 +80,7 @@ namespace TELBELIA.Report.PrintService.Common
             }
             else
             {
-                float h = gr.MeasureString(text_, this.Style.Font, new SizeF(DrawedWidth(gr),100)).Height;
+                float h = gr.MeasureString(text_, this.Style.Font, new SizeF(DrawedWidth(gr),0)).Height;
 
                 if (heightPolicy_ == SizePolicy.Autosize)
                 {

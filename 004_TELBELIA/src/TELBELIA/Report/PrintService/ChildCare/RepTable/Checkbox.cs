@@ -59,7 +59,8 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
                     g.DrawString("V", s.Font, Brushes.Black,
                     rc, s.Format);
                 }
-                g.DrawRectangle(new Pen(Brushes.Black, 0.01f), rc.X, rc.Y, rc.Width, rc.Height);
+                using (Pen pen = new Pen(Brushes.Black, 0.01f))
+                    g.DrawRectangle(pen, rc.X, rc.Y, rc.Width, rc.Height);
                 return true;
             }
             else

@@ -112,8 +112,8 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
             // borders
             if (outerBorderWidth > 0)
             {
-                g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Brushes.Black, outerBorderWidth),
-                rf.X, rf.Y, rf.Width, rf.Height);
+                using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, outerBorderWidth))
+                    g.DrawRectangle(pen, rf.X, rf.Y, rf.Width, rf.Height);
             }
             if (innerBorderWidth > 0)
             {
@@ -126,13 +126,15 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
                 {
                     g.DrawLine(pen, rf.Left, rows_[i].Top, rf.Right, rows_[i].Top);
                 }
+                pen.Dispose();
             }
 
             // print cell borders
             if (bottomBorderWidth > 0)
             {
                 System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, bottomBorderWidth);
-                g.DrawLine(pen, rf.Left, rows_[rows_.Count - 1].Top, rf.Right, rows_[rows_.Count - 1].Top);
+                g.DrawLine(pen, rf.Left, rf.Bottom, rf.Right, rf.Bottom);
+                pen.Dispose();
             }
 
             if (leftBorderWidth > 0)
@@ -140,12 +142,14 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
                 System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, leftBorderWidth);
                 g.DrawLine(pen, rf.Left, rows_[rows_.Count - 1].Top, rf.Left, rows_[rows_.Count - 1].Top +
                    rows_[rows_.Count - 1].Height);
+                pen.Dispose();
             }
             if (rightBorderWidth > 0)
             {
                 System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, rightBorderWidth);
                 g.DrawLine(pen, rf.Right, rows_[rows_.Count - 1].Top, rf.Right, rows_[rows_.Count - 1].Top +
                    rows_[rows_.Count - 1].Height);
+                pen.Dispose();
             }
 
             foreach (Cell c in cells_.Values)
@@ -155,30 +159,35 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
                     System.Drawing.RectangleF r2 = c.Rectangle;
                     System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, c.topBorderWidth);
                     g.DrawLine(pen, r2.Left, r2.Top, r2.Right, r2.Top);
+                    pen.Dispose();
                 }
                 if (c.bottomBorderWidth > 0)
                 {
                     System.Drawing.RectangleF r2 = c.Rectangle;
                     System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, c.bottomBorderWidth);
                     g.DrawLine(pen, r2.Left, r2.Bottom, r2.Right, r2.Bottom);
+                    pen.Dispose();
                 }
                 if (c.rightBorderWidth > 0)
                 {
                     System.Drawing.RectangleF r2 = c.Rectangle;
                     System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, c.rightBorderWidth);
                     g.DrawLine(pen, r2.Right, r2.Bottom, r2.Right, r2.Top);
+                    pen.Dispose();
                 }
                 if (c.leftBorderWidth > 0)
                 {
                     System.Drawing.RectangleF r2 = c.Rectangle;
                     System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, c.leftBorderWidth);
                     g.DrawLine(pen, r2.Left, r2.Bottom, r2.Left, r2.Top);
+                    pen.Dispose();
                 }
                 if (c.outerBorderWidth > 0)
                 {
                     System.Drawing.RectangleF r2 = c.Rectangle;
                     System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Brushes.Black, c.outerBorderWidth);
                     g.DrawRectangle(pen, r2.X, r2.Y, r2.Width, r2.Height);
+                    pen.Dispose();
                 }
             }
 

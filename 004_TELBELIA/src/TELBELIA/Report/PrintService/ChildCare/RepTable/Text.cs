@@ -36,7 +36,7 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
             PointF pt = new PointF();
             StringFormat sf = new StringFormat();
             SizeF sz = g.MeasureString(text_, style_.Font, pt, sf);
-            if (sz.Width < width || text_.Length == 0) return "";
+            if (sz.Width < width || text_.Length == 0) { sf.Dispose(); return ""; }
             int nextSplit = 0;
             string adjustedText = "";
             sz = g.MeasureString(text_.Substring(0, nextSplit), style_.Font, pt, sf);
@@ -48,6 +48,7 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
                 string word = text_.Substring(0, nextSplit);
                 sz = g.MeasureString(word, style_.Font, pt, sf);
             }
+            sf.Dispose();
             remains = text_.Substring(adjustedText.Length);
             text_ = adjustedText;
             return remains;
@@ -72,22 +73,25 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
         public static System.Drawing.SizeF OneLineSize(System.Drawing.Graphics g, string text, string style)
         {
             Style st = new Style(style);
-            return g.MeasureString(text, st.Font, new System.Drawing.PointF(), new System.Drawing.StringFormat());
+            using (System.Drawing.StringFormat sf = new System.Drawing.StringFormat())
+                return g.MeasureString(text, st.Font, new System.Drawing.PointF(), sf);
         }
         /// <summary>
         /// counts one line size for text of an element
         /// </summary>
         public System.Drawing.SizeF OneLineSize(System.Drawing.Graphics g)
         {
-            return g.MeasureString(text_, style_.Font, new System.Drawing.PointF(),
-                new System.Drawing.StringFormat());
+            using (System.Drawing.StringFormat sf = new System.Drawing.StringFormat())
+                return g.MeasureString(text_, style_.Font, new System.Drawing.PointF(),
+                    sf);
         }
         /// <summary>
         /// Counts lines size for  text with given size (not opportune!!!)
         /// </summary>
         public System.Drawing.SizeF LineSize(System.Drawing.Graphics g, System.Drawing.SizeF size)
         {
-            return g.MeasureString(text_, style_.Font, size, new StringFormat());            
+            using (StringFormat sf = new StringFormat())
+                return g.MeasureString(text_, style_.Font, size, sf);
         }
         /// <summary>
         /// Print the text
@@ -99,16 +103,18 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
                 System.Drawing.RectangleF r = parent_.Rectangle;
                 if(style_.CellBackColor != System.Drawing.Color.White) 
                 {
-                    g.FillRectangle(new System.Drawing.Pen(style_.CellBackColor).Brush,
-                    r);
+                    using (System.Drawing.Brush back = new System.Drawing.SolidBrush(style_.CellBackColor))
+                        g.FillRectangle(back, r);
                 }
                 System.Drawing.Brush c = System.Drawing.Brushes.Black;
                 if (style_.CellForeColor != System.Drawing.Color.Black)
                 {
-                    c = new System.Drawing.Pen(style_.CellForeColor).Brush;
+                    c = new System.Drawing.SolidBrush(style_.CellForeColor);
                 }
                 g.DrawString(text_, style_.Font, c,
                     r, style_.Format);
+                if (style_.CellForeColor != System.Drawing.Color.Black)
+                    c.Dispose();
                 rf = new System.Drawing.RectangleF(r.X,r.Y,r.Width,r.Height);
                 return true;
             }
