@@ -22,6 +22,6 @@ namespace TELBELIA.RemoteServer
         public string BSE       { get { return getString("BSE"); } }
 
         static List<Provider> providers { get; set; }
-        public static List<Provider> All { get { if (providers == null) { var m = ""; providers = Manager.LoadRemote<Provider>("select * from telbelia_global.provider", null, ref m); } return providers; } }
+        public static List<Provider> All { get { if (providers == null) { var m = ""; providers = Manager.LoadRemote<Provider>("select * from telbelia_global.provider", null, ref m) ?? throw new System.InvalidOperationException(m); } return providers; } }
     }
 }

@@ -21,9 +21,7 @@ namespace TELBELIA.Persistence.Billing
 
 		public void Load(IDbConnection conn)
 		{
-			var from = DateTime.Today.AddDays(-1);
-			var query = Query
-				.Where(x => x.DateRecord > from);
+			var query = Query;
 			cache_.Clear();
 			cache_.AddRange(List(conn, query));
 		}

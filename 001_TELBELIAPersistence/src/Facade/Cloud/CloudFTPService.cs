@@ -25,7 +25,15 @@ namespace TELBELIA.Persistence.Facade.Cloud
 
             if (success)
             {
-                ftp.Write(gzip ? Utils.Pack.GZipCompress(data) : data, filename);
+                try
+                {
+                    ftp.Write(gzip ? Utils.Pack.GZipCompress(data) : data, filename);
+                }
+                catch
+                {
+                    ftp.Close();
+                    throw;
+                }
             }
 
             success = success ? ftp.Close() : success;

@@ -168,14 +168,19 @@ namespace TELBELIA.PrintService {
 
                 int i = 0;
                 Trace("Upload files: " + pages.Count);
-                foreach (var item in pages.Keys)
+                try
                 {
-                    p.Progress(i++);
-                    service.Send(pages[item], "/ftpinbox/" + item.UID, item.GZip);
-                    Trace("Uploaded #"+i);
+                    foreach (var item in pages.Keys)
+                    {
+                        p.Progress(i++);
+                        service.Send(pages[item], "/ftpinbox/" + item.UID, item.GZip);
+                        Trace("Uploaded #"+i);
+                    }
                 }
-
-                service.Close();
+                finally
+                {
+                    service.Close();
+                }
                 Trace("FTP Disconnected");
             }
             p.Stop();
@@ -643,14 +648,19 @@ namespace TELBELIA.PrintService {
                             int i = 0;
                             Trace("Upload files: " + PdfInfoList.Count);
 
-                            foreach (var pdf in PdfInfoList)
+                            try
                             {
-                                p.Progress(i++);
-                                service.Send(pages[pdf], "/ftpinbox/" + pdf.UID, pdf.GZip);
-                                Trace("Uploaded #" + i);
+                                foreach (var pdf in PdfInfoList)
+                                {
+                                    p.Progress(i++);
+                                    service.Send(pages[pdf], "/ftpinbox/" + pdf.UID, pdf.GZip);
+                                    Trace("Uploaded #" + i);
+                                }
                             }
-
-                            service.Close();
+                            finally
+                            {
+                                service.Close();
+                            }
                             Trace("FTP Disconnected");
 
                             p.Range(0, PdfInfoList.Count);

@@ -25,6 +25,8 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
 
         public static ClientContact LoadForClient(ILocalClient client, string db, int sort)
         {
+            if (client == null || !client.RemoteId.HasValue)
+                return null;
             var item = LoadForClient(client, db).FirstOrDefault(f => f.Sort == sort);
             if (item == null)
             {

@@ -65,6 +65,7 @@ namespace EVNENIA.Report.Tool2
             }
             catch (Exception)
             {
+                throw;
             }
             size_ = midSize;
             font_ = new Font(family_, midSize);

@@ -42,6 +42,7 @@ namespace EVNENIA.Report.Tool2
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
             return element;
         }
@@ -64,6 +65,7 @@ namespace EVNENIA.Report.Tool2
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                throw;
             }
             return element;
         }        

@@ -57,7 +57,7 @@ namespace TELBELIA.Report.PrintService.Bread
 
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { throw; }
             this.size_ = s;
             this.font_ = new Font(family_, s);
             this.Lines = Split(gr, text_, font_, width);

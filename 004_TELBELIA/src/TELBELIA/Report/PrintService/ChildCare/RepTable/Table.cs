@@ -691,6 +691,7 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                throw;
             }
             return t;
         }
