@@ -2,7 +2,7 @@ using System;
 
 namespace TELBELIA.DomainModel.HDM.Enum
 {
-    public static class MOWMeakTypeOrder
+    public static class MOWMealTypeOrder
     {
 
         public static MOWMealType[] sorted = new MOWMealType[]{MOWMealType.Breakfast,
