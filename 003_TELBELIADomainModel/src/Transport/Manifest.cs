@@ -61,7 +61,7 @@ namespace TELBELIA.DomainModel.Transport
         public string LegId { get; set; }
 
         /// <summary>
-        /// Id of the member (unique among particular epmloyer)
+        /// Id of the member (unique among particular employer)
         /// </summary>
         public string MemberId { get; set; }
 
