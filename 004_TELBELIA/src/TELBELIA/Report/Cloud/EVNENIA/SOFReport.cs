@@ -105,7 +105,7 @@ namespace TELBELIA.Report.Cloud.EVNENIA
             t.Add(0, 4, !sof.RoundTrip, st.Right + "valign:center", "  One Way Transport", st + "valign:center", sof.RoundTrip, st.Right + "valign:center", "  Round Trip Transport", st + "valign:center", 4);
             t.ItemBorders.outerBorderWidth_ = 0.01f;
             t.SetColumnWidth(Table.Column.SizePolicy.Autosize, 0, 1, 2, 3, 5, 6);
-            t.SetRowHeight(0.23f, Table.k.SizePolicy.Fixed, 4);
+            t.SetRowHeight(0.23f, Table.Row.SizePolicy.Fixed, 4);
             foreach (var item in t.GetItems()) if (item.Row != 4) item.CellStyle.outerBorderWidth_ = 0.01f;
 
             table.Append("Medicaid Waiver Information", st1.Left);
@@ -131,7 +131,7 @@ namespace TELBELIA.Report.Cloud.EVNENIA
             var t1 = t.AddTable(1, 3);
             t1.ColSpan = 4;
             t1.WidthPolicy = Item.SizePolicy.ExtendByParent;
-            t1.DefaultRowSizePolicy = Table.k.SizePolicy.Percent;
+            t1.DefaultRowSizePolicy = Table.Row.SizePolicy.Percent;
             t.SetColumnWidth(1.5f, Table.Column.SizePolicy.Fixed, 0);// Apointment Days
             t.SetColumnWidth(1, Table.Column.SizePolicy.Fixed, 1, 2, 3);
             t1.Add(0, 0, " ");

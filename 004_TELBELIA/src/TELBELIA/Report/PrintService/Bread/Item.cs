@@ -11,7 +11,7 @@ namespace TELBELIA.Report.PrintService.Bread
 		public System.Nullable<float> L = null;
 		public System.Nullable<float> T = null;
 
-		private Table.ag row_ = null;
+		private Table.Row row_ = null;
 		private Table.Column col_ = null;
 		protected int colSpan_ = 1;
 		protected int rowSpan_ = 1;
