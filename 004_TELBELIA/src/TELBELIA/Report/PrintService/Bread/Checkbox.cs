@@ -15,7 +15,7 @@ namespace TELBELIA.Report.PrintService.Bread
 			rect.outerBorderWidth_ = 0.01f;
 			items.Add(rect);
 
-			PreparedPrint.Text txt = new PreparedPrint.Text((checked_?symbol_:' ').ToString() ?? "",this.Style);
+			PreparedPrint.Text txt = new PreparedPrint.Text((checked_?symbol_:' ').ToString(),this.Style);
 			txt.Format.Alignment = System.Drawing.StringAlignment.Center;
             txt.ZOrder = ZOrder;
 			RectangleF rect2 = DrawedRectangle(gr);
@@ -37,7 +37,7 @@ namespace TELBELIA.Report.PrintService.Bread
 
 		private SizeF Size(Graphics gr){
 			
-			return gr.MeasureString((symbol_).ToString() ?? "",this.Style.Font,this.CellRectangle(gr).Size);
+			return gr.MeasureString(symbol_.ToString(),this.Style.Font,this.CellRectangle(gr).Size);
 		}
 		public override SizeF TrimSize(Graphics gr){
 			float s = Size(gr).Height;
@@ -55,7 +55,7 @@ namespace TELBELIA.Report.PrintService.Bread
             }
             else
             {
-                w = gr.MeasureString((symbol_).ToString() ?? "",this.Style.Font).Height;
+                w = gr.MeasureString(symbol_.ToString(),this.Style.Font).Height;
             }
             W = w;
 			
@@ -70,7 +70,7 @@ namespace TELBELIA.Report.PrintService.Bread
                 h = CellRectangle(gr).Height;
             }
 			else {
-				h = gr.MeasureString((symbol_).ToString() ?? "",this.Style.Font).Height;
+				h = gr.MeasureString(symbol_.ToString(),this.Style.Font).Height;
 			}
             H = h;
 			

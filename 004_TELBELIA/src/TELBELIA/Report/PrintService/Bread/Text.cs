@@ -28,7 +28,7 @@ namespace TELBELIA.Report.PrintService.Bread
 			text_ = text;
 		}
 		public override SizeF TrimSize(Graphics gr){
-			SizeF size = (SizeF)gr.MeasureString(text_,this.Style.Font,CellRectangle(gr).Size);
+			SizeF size = gr.MeasureString(text_,this.Style.Font,CellRectangle(gr).Size);
             size.Width += WidthPadding * 2;
 
 			return size;

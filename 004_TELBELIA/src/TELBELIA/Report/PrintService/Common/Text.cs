@@ -89,7 +89,7 @@ namespace TELBELIA.Report.PrintService.Common
                 }
                 else if (heightPolicy_ == SizePolicy.Grow)
                 {
-                    H = (float)Math.Max(h, height_);
+                    H = Math.Max(h, height_);
                     return H.Value;
                 }
                 else
