@@ -199,7 +199,7 @@ namespace TELBELIA.PrintService
 		{
 			get; set;
 		}
-		public int? PaheHeight
+		public int? PageHeight
 		{
 			get; set;
 		}
