@@ -21,7 +21,7 @@ namespace EVNENIA.Report.Tool1
         protected const string SHStyle_Title = "fontFamily:Arial;fontSize:18;fontStyle:bold";
         protected const string SHStyle_Address = "fontFamily:Arial;fontSize:14;fontStyle:bold";
 
-        public void AddStandartHeader(BaseElement main, ServiceCompany company)
+        public void AddStandardHeader(BaseElement main, ServiceCompany company)
         {
             RowElement rw = new RowElement();
             ColumnElement cl = new ColumnElement();
