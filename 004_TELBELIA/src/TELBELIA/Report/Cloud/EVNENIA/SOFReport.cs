@@ -113,9 +113,9 @@ namespace TELBELIA.Report.Cloud.EVNENIA
             bool ccsp = sof.IsCCSP, source = sof.IsSource;
             var manageName = sof.CaseManagerName ?? "";
             string managePhone = sof.CaseManagerPhone ?? "";
-            Style stylebold = st.VCenter;
-            t.Append("Medicaid Waiver Program", stylebold, false, stylebold.Right, "No", stylebold, true, stylebold.Right, "Yes", stylebold,
-               "  If Yes, ", stylebold, ccsp, stylebold.Right, "CCSP", stylebold, source, stylebold.Right, "SOURCE", stylebold, false, stylebold.Right, "COMP", stylebold, false, stylebold.Right, "ICWP", stylebold, false, stylebold.Right, "NOW", stylebold, "\n\n");
+            Style styleVCenter = st.VCenter;
+            t.Append("Medicaid Waiver Program", styleVCenter, false, styleVCenter.Right, "No", styleVCenter, true, styleVCenter.Right, "Yes", styleVCenter,
+               "  If Yes, ", styleVCenter, ccsp, styleVCenter.Right, "CCSP", styleVCenter, source, styleVCenter.Right, "SOURCE", styleVCenter, false, styleVCenter.Right, "COMP", styleVCenter, false, styleVCenter.Right, "ICWP", styleVCenter, false, styleVCenter.Right, "NOW", styleVCenter, "\n\n");
             t.Append("Case Manager Name: ", manageName, st.Bold, 7, "CM Phone#: ", 2, managePhone, st.Bold, 7);
             t.CellStyle.outerBorderWidth_ = 0.01f;
             t.SetBorder(0, RectangleStyle.Border.Bottom, 0.01f);
