@@ -53,7 +53,6 @@ namespace TELBELIA.Report.PrintService.ChildCare.RepTable
             {
                 if (r.Height <= 0 && r.AutoHeight)
                 {
-                    int row = r.Index;
                     for (int col = 0; col < this.columns_.Count; col++)
                     {
                         r.AdjustHeightByCell(col, g);
