@@ -28,7 +28,7 @@ namespace TELBELIA.Persistence.Billing
 
 		private List<ImportLog> Merge(List<ImportLog> logs)
 		{
-			var capyLogs = logs.ToList();
+			var copyLogs = logs.ToList();
 			if (logs.Any())
 			{
 				while (true)
@@ -36,15 +36,15 @@ namespace TELBELIA.Persistence.Billing
 					bool change = false;
 					var deletedLogs = new List<ImportLog>();
 
-					foreach (var log in capyLogs)
+					foreach (var log in copyLogs)
 					{
-						var mergeCandidate = capyLogs
+						var mergeCandidate = copyLogs
 							.FirstOrDefault(m => m != log && m.StartDate >= log.StartDate
 							&& m.StartDate <= log.EndDate.AddDays(1) && m.EndDate > log.EndDate);
 
 						if (mergeCandidate != null)
 						{
-							capyLogs.Add(new ImportLog()
+							copyLogs.Add(new ImportLog()
 							{
 								Type = log.Type,
 								StartDate = log.StartDate,
@@ -61,15 +61,14 @@ namespace TELBELIA.Persistence.Billing
 					}
 
 					if (deletedLogs.Any())
-						capyLogs.RemoveAll(deletedLogs.Contains);
+						copyLogs.RemoveAll(deletedLogs.Contains);
 
 					if (!change)
 						break;
 				}
 			}
 
-			var goodCapy = capyLogs.Where(m => !logs.Contains(m)).ToList();
-			return goodCapy;
+			return copyLogs.Where(m => !logs.Contains(m)).ToList();
 		}
 
 		public Dictionary<ImportLogType, DateTime?> GetExpiredUpdates(DateTime from, DateTime to)
