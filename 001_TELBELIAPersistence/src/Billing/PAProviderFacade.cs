@@ -40,17 +40,17 @@ namespace TELBELIA.Persistence.Billing
                 {
                     tabControl.TabPages.Add(l.PANumber, String.Format("{0}, {1}", l.PANumber, DTime.IntervalText(l.StartDate, l.EndDate)));
 
-                    var point = new WebBrowser();
+                    var browser = new WebBrowser();
 
                     var page = tabControl.TabPages[l.PANumber];
-                    page.Controls.Add(point);
-                    point.Dock = DockStyle.Fill;
+                    page.Controls.Add(browser);
+                    browser.Dock = DockStyle.Fill;
 
-                    point.Navigate("about:blank");
-                    if (point.Document != null)
-                        point.Document.Write(string.Empty);
+                    browser.Navigate("about:blank");
+                    if (browser.Document != null)
+                        browser.Document.Write(string.Empty);
 
-                    point.DocumentText = String.Format("<h2>{0}, {1}<br/>{2} - {3} | {4}, {5}</h2>", l.PANumber, DTime.IntervalText(l.StartDate, l.EndDate), l.Ref, l.ProviderName, l.LastName, l.FirstName) +
+                    browser.DocumentText = String.Format("<h2>{0}, {1}<br/>{2} - {3} | {4}, {5}</h2>", l.PANumber, DTime.IntervalText(l.StartDate, l.EndDate), l.Ref, l.ProviderName, l.LastName, l.FirstName) +
                         "<h2>Procedure Codes:</h2>" +
                         PAProviderFacade.CreateHtmlTable(l.ProceduresInfo) +
                         "<h2>Providers:</h2>" + 
@@ -137,11 +137,11 @@ namespace TELBELIA.Persistence.Billing
         public static Boolean LoadPartially(IDbConnection conn, ref int startId, int limit)
         {
             var minId = startId;
-            var list = Instance.Query.Where(x => x.Id > minId);
-            list.Limit = limit;
-            list.Order = new SqlOrder<PAProvider>(x => x.Id, SqlOrderType.ASC);
+            var query = Instance.Query.Where(x => x.Id > minId);
+            query.Limit = limit;
+            query.Order = new SqlOrder<PAProvider>(x => x.Id, SqlOrderType.ASC);
 
-            var getted = Instance.List(conn, list);
+            var loaded = Instance.List(conn, query);
 
             if (IsEmpty)
             {
@@ -151,7 +151,7 @@ namespace TELBELIA.Persistence.Billing
                 }
             }
 
-            foreach (var item in getted.GroupBy(t => t.MemberId).ToDictionary(t => t.Key, t => t.ToList()))
+            foreach (var item in loaded.GroupBy(t => t.MemberId).ToDictionary(t => t.Key, t => t.ToList()))
             {
                 if (!Has(item.Key))
                     Set(item.Key, new List<PAProvider>());
@@ -159,9 +159,9 @@ namespace TELBELIA.Persistence.Billing
                 Add(item.Key, item.Value);
             }
 
-            if (getted.Any())
+            if (loaded.Any())
             {
-                startId = getted.Max(x => x.Id);
+                startId = loaded.Max(x => x.Id);
                 return true;
             }
 
