@@ -22,14 +22,14 @@ namespace TELBELIA.Persistence.Common
 
         public void FillContactInfo(List<EVNENIAClientInfo> clients)
         {
-            var fil_temp = DBMapper.Filters.FilterFactory.InFilter("EVNENIAClientContactInfo", "ClientId", clients.Select(x => x.ClientId).ToArray());
-            var p_temp = new DBMapper.Filters.PaginationFilter { CurrentPage = null, ItemsPerPage = null };
-            var s_temp = new DBMapper.Filters.SortFilter { { "ClientId" }, { "0" } };
-            var g_list = Find(fil_temp, p_temp, s_temp, true);
+            var filter = DBMapper.Filters.FilterFactory.InFilter("EVNENIAClientContactInfo", "ClientId", clients.Select(x => x.ClientId).ToArray());
+            var pagination = new DBMapper.Filters.PaginationFilter { CurrentPage = null, ItemsPerPage = null };
+            var sort = new DBMapper.Filters.SortFilter { { "ClientId" }, { "0" } };
+            var contactInfos = Find(filter, pagination, sort, true);
 
             clients.ForEach(client =>
             {
-                var clientContactInfo = g_list.Where(x => x.ClientId == client.ClientId).ToList();
+                var clientContactInfo = contactInfos.Where(x => x.ClientId == client.ClientId).ToList();
                 if (clientContactInfo == null || !clientContactInfo.Any()) return;
                 client.ClientContactInfo = clientContactInfo;
             });

@@ -24,13 +24,13 @@ namespace TELBELIA.Persistence.Common
         {
             if (list.Any(x => x.OperationId == EVNENIAOperationType.Schedule))
             {
-                var fil_temp = DBMapper.Filters.FilterFactory.EqualFilter("EVNENIAClientSchedule", "OperationId", list.Where(x => x.OperationId == EVNENIAOperationType.Schedule).Select(x => x.Id).ToList());
-                var p_temp = new DBMapper.Filters.PaginationFilter { CurrentPage = null, ItemsPerPage = null };
-                var s_temp = new DBMapper.Filters.SortFilter { { "OperationId" }, { "0" } };
-                var g_list = Find(fil_temp, p_temp, s_temp, true).GroupBy(x => x.OperationId).Select(x => x.First()).ToList();
-                if (g_list != null)
+                var filter = DBMapper.Filters.FilterFactory.EqualFilter("EVNENIAClientSchedule", "OperationId", list.Where(x => x.OperationId == EVNENIAOperationType.Schedule).Select(x => x.Id).ToList());
+                var pagination = new DBMapper.Filters.PaginationFilter { CurrentPage = null, ItemsPerPage = null };
+                var sort = new DBMapper.Filters.SortFilter { { "OperationId" }, { "0" } };
+                var schedules = Find(filter, pagination, sort, true).GroupBy(x => x.OperationId).Select(x => x.First()).ToList();
+                if (schedules != null)
                 {
-                    var dictionary = g_list.ToDictionary(item => item.OperationId);
+                    var dictionary = schedules.ToDictionary(item => item.OperationId);
                     list.ForEach(x =>
                     {
                         if (dictionary.ContainsKey(x.Id)) x.Schedule = dictionary[x.Id];
