@@ -254,7 +254,7 @@ namespace CommonPersonal
 
                     if (dr == DialogResult.OK || dr == DialogResult.Abort)
                     {
-                        TransactorWC.InTranProcess Proccess = delegate (IDbConnection c, IDbTransaction t)
+                        TransactorWC.InTranProcess process = delegate (IDbConnection c, IDbTransaction t)
                         {
                             if (dr == DialogResult.OK)
                                 BaseFacadeWC<ChartItem>.Instance.Save(c, t, it);
@@ -265,7 +265,7 @@ namespace CommonPersonal
 
                         string result;
 
-                        if (!TransactorWC.Run(service_.Connection, Proccess, out result))
+                        if (!TransactorWC.Run(service_.Connection, process, out result))
                         {
                             MessageBox.Show(result);
                         }
@@ -404,14 +404,14 @@ namespace CommonPersonal
 
             items.ForEach(i => i.Date = date);
 
-            TransactorWC.InTranProcess Proccess = delegate (IDbConnection c, IDbTransaction t)
+            TransactorWC.InTranProcess process = delegate (IDbConnection c, IDbTransaction t)
              {
                  BaseFacadeWC<ChartItem>.Instance.FastSaveWidthoutId(c, t, items, 100);
              };
 
             string result;
 
-            if (!TransactorWC.Run(service_.Connection, Proccess, out result))
+            if (!TransactorWC.Run(service_.Connection, process, out result))
             {
                 MessageBox.Show(result);
             }
@@ -456,14 +456,14 @@ namespace CommonPersonal
 
             items.ForEach(i => i.Expired = date);
 
-            TransactorWC.InTranProcess Proccess = delegate (IDbConnection c, IDbTransaction t)
+            TransactorWC.InTranProcess process = delegate (IDbConnection c, IDbTransaction t)
             {
                 BaseFacadeWC<ChartItem>.Instance.FastSaveWidthoutId(c, t, items, 100);
             };
 
             string result;
 
-            if (!TransactorWC.Run(service_.Connection, Proccess, out result))
+            if (!TransactorWC.Run(service_.Connection, process, out result))
             {
                 MessageBox.Show(result);
             }
