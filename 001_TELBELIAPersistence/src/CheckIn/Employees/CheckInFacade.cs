@@ -19,7 +19,7 @@ namespace TELBELIA.Persistence.CheckIn.Employees
         /// <summary>
         /// Create a new <see cref="EmployeeCheckIn"/> record and save into the database
         /// </summary>
-        /// <param name="employee">The liftoff employee's id</param>
+        /// <param name="employee">The employee's id</param>
         /// <param name="type">The Type of the sign (0: in, 1: out)</param>
         /// <param name="signature">The Employee's sign</param>
         public void Create(uint employee, uint type, string signature)
