@@ -19,7 +19,7 @@ namespace TELBELIA.Persistence.Cloud.CheckIn
             if (employee != null)
             {
                 string signFile = Path.Combine(signFolder,Guid.NewGuid().ToString().Replace("-","") + ".xml");
-                string xmlContent = string.Format("<sign ssn='{0}' location='{1}' type='{2}' time='{3}'>{4}</sign>", SecurityElement.Escape(employee.SSN), location, type, DateTime.Now.ToString("MMddyyyyHHmmss").ToString(), SecurityElement.Escape(signature));
+                string xmlContent = string.Format("<sign ssn='{0}' location='{1}' type='{2}' time='{3}'>{4}</sign>", SecurityElement.Escape(employee.SSN), location, type, DateTime.Now.ToString("MMddyyyyHHmmss"), SecurityElement.Escape(signature));
                 File.WriteAllText(signFile, xmlContent);
             }
         }
