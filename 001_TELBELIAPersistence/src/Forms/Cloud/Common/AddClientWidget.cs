@@ -425,13 +425,12 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
                 createRemoteClient.Medicaid = String.IsNullOrEmpty(Medicaid) ? null : Medicaid;
                 createRemoteClient.SSNCode = String.IsNullOrEmpty(SSN) ? null : SSN;
                 createRemoteClient.BirthDate = localClient_.DOB ?? DOB;
-                Client newCreatedClient = createRemoteClient;
                 try
                 {
-                    BaseFacade<Client>.Instance.Save(newCreatedClient);
-                    if (newCreatedClient.ClientId > 0)
+                    BaseFacade<Client>.Instance.Save(createRemoteClient);
+                    if (createRemoteClient.ClientId > 0)
                     {
-                        localClient_.RemoteId = newCreatedClient.ClientId;
+                        localClient_.RemoteId = createRemoteClient.ClientId;
                         validated = service.SaveLocalClient(localClient_);
                         ResultClient = validated ? localClient_ : null;
                     }
