@@ -21,9 +21,8 @@ namespace TELBELIA.Persistence.Billing
 
 		public void Load(IDbConnection conn)
 		{
-			var query = Query;
 			cache_.Clear();
-			cache_.AddRange(List(conn, query));
+			cache_.AddRange(List(conn, Query));
 		}
 
 		private List<ImportLog> Merge(List<ImportLog> logs)

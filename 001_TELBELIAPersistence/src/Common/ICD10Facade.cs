@@ -72,8 +72,7 @@ namespace TELBELIA.Persistence.Common {
                 }
             }
 
-            var ret = codes.Select(x => codes_[x]).ToList();
-            return ret;
+            return codes.Select(x => codes_[x]).ToList();
         }
 
 

@@ -65,8 +65,7 @@ namespace TELBELIA.Persistence.Common
         {
             get
             {
-                LocalUser user = LocalUserFacade.GetById(CurrentUserId);
-                return user;
+                return LocalUserFacade.GetById(CurrentUserId);
             }
         }
 
