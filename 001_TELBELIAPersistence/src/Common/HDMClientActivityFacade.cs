@@ -19,11 +19,6 @@ namespace TELBELIA.Persistence.Common
 
             var map = source.GroupBy(x => x.ClientId);
 
-            var multi = map.Where(x => x.Count() > 1);
-
-
-            var total = map.Count();
-
             foreach (var group in map)
             {
                 var last = group.OrderBy(x => x.Date).
