@@ -95,7 +95,7 @@ namespace TELBELIA.Persistence.Forms.Cloud.Common
                     Field = "Marital Status",
                     RemoteValue = LookupFacade.GetValue(remote_.Marital),
                     LocalValue = LookupFacade.GetValues((int)LookupField.Marital).FirstOrDefault(f=>f.Sort==local_.MaritalId )?.Value,
-                    CopyField=delegate(Client r, ILocalClient l) { string n = LookupFacade.GetValue(r.Marital); l.MaritalId =  LookupFacade.Get(r.Marital)?.Sort; }
+                    CopyField=delegate(Client r, ILocalClient l) { l.MaritalId =  LookupFacade.Get(r.Marital)?.Sort; }
                 },
 
             };
