@@ -226,23 +226,23 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             }
             if (medicaid != null && ssn != null)
             {
-                var query0 = BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.Medicaid == medicaid);
-                var list0 = BaseReadFacade<VKDCClient>.Reader.List(query0).Where(x => text.IsSSNFormat(x.SSNCode) && ssn != x.SSNCode).ToList();
+                var departmentQuery = BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.Medicaid == medicaid);
+                var conflicts = BaseReadFacade<VKDCClient>.Reader.List(departmentQuery).Where(x => text.IsSSNFormat(x.SSNCode) && ssn != x.SSNCode).ToList();
 
-                if (list0.Any())
+                if (conflicts.Any())
                 {
                     error = "Another SSN found for this client in other departments. Somebody need to fix SSN.\n";
-                    error += string.Join("\n", list0.Select(x => $"DB: {x.DB}, Medicaid: {x.Medicaid}, SSN: {x.SSNCode}"));
+                    error += string.Join("\n", conflicts.Select(x => $"DB: {x.DB}, Medicaid: {x.Medicaid}, SSN: {x.SSNCode}"));
                     return null;
                 }
 
-                query0 = BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.SSNCode == ssn);
-                list0 = BaseReadFacade<VKDCClient>.Reader.List(query0).Where(x => !string.IsNullOrEmpty(x.Medicaid) && x.Medicaid.Length == 12 && text.IsNumeric(x.Medicaid) && medicaid != x.Medicaid).ToList();
+                departmentQuery = BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.SSNCode == ssn);
+                conflicts = BaseReadFacade<VKDCClient>.Reader.List(departmentQuery).Where(x => !string.IsNullOrEmpty(x.Medicaid) && x.Medicaid.Length == 12 && text.IsNumeric(x.Medicaid) && medicaid != x.Medicaid).ToList();
 
-                if (list0.Any())
+                if (conflicts.Any())
                 {
                     error = "Another Medicaid Number found for this client in other departments. Somebody need to fix Medicaid Number.\n";
-                    error += string.Join("\n", list0.Select(x => $"DB: {x.DB}, Medicaid: {x.Medicaid}, SSN: {x.SSNCode}"));
+                    error += string.Join("\n", conflicts.Select(x => $"DB: {x.DB}, Medicaid: {x.Medicaid}, SSN: {x.SSNCode}"));
                     return null;
                 }
 
@@ -338,23 +338,23 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             }
             if (medicaid != null && ssn != null)
             {
-                var query0 = BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.Medicaid == medicaid);
-                var list0 = BaseReadFacade<VKDCClient>.Reader.List(query0).Where(x => text.IsSSNFormat(x.SSNCode) && ssn != x.SSNCode).ToList();
+                var departmentQuery = BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.Medicaid == medicaid);
+                var conflicts = BaseReadFacade<VKDCClient>.Reader.List(departmentQuery).Where(x => text.IsSSNFormat(x.SSNCode) && ssn != x.SSNCode).ToList();
 
-                if (list0.Any())
+                if (conflicts.Any())
                 {
                     error = "Another SSN found for this client in other departments. Somebody need to fix SSN.\n";
-                    error += string.Join("\n", list0.Select(x => $"DB: {x.DB}, Medicaid: {x.Medicaid}, SSN: {x.SSNCode}"));
+                    error += string.Join("\n", conflicts.Select(x => $"DB: {x.DB}, Medicaid: {x.Medicaid}, SSN: {x.SSNCode}"));
                     return null;
                 }
 
-                query0 = BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.SSNCode == ssn);
-                list0 = BaseReadFacade<VKDCClient>.Reader.List(query0).Where(x => !string.IsNullOrEmpty(x.Medicaid) && x.Medicaid.Length == 12 && text.IsNumeric(x.Medicaid) && medicaid != x.Medicaid).ToList();
+                departmentQuery = BaseReadFacade<VKDCClient>.Reader.Query.Where(x => x.SSNCode == ssn);
+                conflicts = BaseReadFacade<VKDCClient>.Reader.List(departmentQuery).Where(x => !string.IsNullOrEmpty(x.Medicaid) && x.Medicaid.Length == 12 && text.IsNumeric(x.Medicaid) && medicaid != x.Medicaid).ToList();
 
-                if (list0.Any())
+                if (conflicts.Any())
                 {
                     error = "Another Medicaid Number found for this client in other departments. Somebody need to fix Medicaid Number.\n";
-                    error += string.Join("\n", list0.Select(x => $"DB: {x.DB}, Medicaid: {x.Medicaid}, SSN: {x.SSNCode}"));
+                    error += string.Join("\n", conflicts.Select(x => $"DB: {x.DB}, Medicaid: {x.Medicaid}, SSN: {x.SSNCode}"));
                     return null;
                 }
 
