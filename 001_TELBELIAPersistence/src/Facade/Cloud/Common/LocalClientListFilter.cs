@@ -58,45 +58,45 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             var activeClientIds = Service.GetActiveClientIds(activities_, DateTime.Today, DateTime.Today.AddDays(30));
             var groupIds = Service.GetUserAllowedGroupIds();
 
-            var remoteClients = new List<ILocalClient>();
+            var newClients = new List<ILocalClient>();
             var exceptedClientIds = clients_.Select(x => x.ClientId).Distinct().ToList();
             if (Activity == ActivityType.Active)
             {
                 var ids = activeClientIds.Where(x => !exceptedClientIds.Contains(x)).ToList();
-                remoteClients = ids.Any() ? Service.GetSelectedClients(ids, groupIds) : new List<ILocalClient>();
+                newClients = ids.Any() ? Service.GetSelectedClients(ids, groupIds) : new List<ILocalClient>();
             }
             else if (Activity == ActivityType.Inactive)
             {
                 exceptedClientIds = exceptedClientIds.Union(Service.GetActiveClientIds(activities_, DateTime.Today, DateTime.Today.AddDays(30))).Distinct().ToList();
-                remoteClients = Service.GetAllClientsExcept(exceptedClientIds, groupIds);
+                newClients = Service.GetAllClientsExcept(exceptedClientIds, groupIds);
             }
             else
             {
-                remoteClients = Service.GetAllClientsExcept(exceptedClientIds, groupIds);
+                newClients = Service.GetAllClientsExcept(exceptedClientIds, groupIds);
             }
 
-            clients_.AddRange(remoteClients);
+            clients_.AddRange(newClients);
 
-            var ids1 = remoteClients.Select(x => x.ClientId).ToList();
-            var remoteId = remoteClients.Where(x => x.RemoteId.HasValue).Select(x => x.RemoteId.Value).ToList();
+            var newClientIds = newClients.Select(x => x.ClientId).ToList();
+            var remoteIds = newClients.Where(x => x.RemoteId.HasValue).Select(x => x.RemoteId.Value).ToList();
 
             #endregion
 
             var result = (Activity == ActivityType.Active ? clients_.Where(x => activeClientIds.Contains(x.ClientId)).ToList() :
                 Activity == ActivityType.Inactive ? clients_.Where(x => !activeClientIds.Contains(x.ClientId)).ToList() : clients_.ToList());
 
-            if (remoteClients.Any())
+            if (newClients.Any())
             {
                 #region Load total cient details
 
                 var commonClients = LoadEligibilityAndPA ?
-                    CommonClientFacade.GetClients(remoteClients.Select(x => x.Medicaid).ToList()).GroupBy(x => x.Medicaid).
+                    CommonClientFacade.GetClients(newClients.Select(x => x.Medicaid).ToList()).GroupBy(x => x.Medicaid).
                     ToDictionary(x => x.Key, x => x.First()) :
                     new Dictionary<string, CommonClient>();
                 var statuses = LoadIncomingPackagesStatus ?
-                    Service.LoadRemoteIncomingPackagesStatuses(remoteId) : new Dictionary<int, DateTime?[]>();
+                    Service.LoadRemoteIncomingPackagesStatuses(remoteIds) : new Dictionary<int, DateTime?[]>();
 
-                remoteClients.ForEach(x =>
+                newClients.ForEach(x =>
                 {
                     x.IsPackageCompleted = x.RemoteId.HasValue && statuses.ContainsKey(x.RemoteId.Value) && statuses[x.RemoteId.Value][1].HasValue;
                     x.IsPackageReceived = x.RemoteId.HasValue && statuses.ContainsKey(x.RemoteId.Value) && statuses[x.RemoteId.Value][0].HasValue;
@@ -106,9 +106,9 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
                     x.PAInfo = (string.IsNullOrEmpty(x.Medicaid) || !commonClients.ContainsKey(x.Medicaid)) ? string.Empty : commonClients[x.Medicaid].PAInfo;
                 });
 
-                remoteClients.Where(x => activeClientIds.Contains(x.ClientId)).ToList().ForEach(x => x.IsActiveNow = true);
+                newClients.Where(x => activeClientIds.Contains(x.ClientId)).ToList().ForEach(x => x.IsActiveNow = true);
 
-                LoadClientDetails?.Invoke(remoteClients);
+                LoadClientDetails?.Invoke(newClients);
 
                 #endregion
             }
