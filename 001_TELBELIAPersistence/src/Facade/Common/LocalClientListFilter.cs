@@ -36,7 +36,7 @@ namespace TELBELIA.Persistence.Facade.Common
 
         public List<ILocalClient> LoadClients(bool force = false, int ? selectedId = null, bool keepScrolling = false)
         {
-            DateTime sta = From.HasValue ? From.Value.Date : DateTime.Today, end = To.HasValue ? To.Value.Date : DateTime.Today.AddDays(30);
+            DateTime start = From.HasValue ? From.Value.Date : DateTime.Today, end = To.HasValue ? To.Value.Date : DateTime.Today.AddDays(30);
 
             if (force)
             {
@@ -47,7 +47,7 @@ namespace TELBELIA.Persistence.Facade.Common
             if (activities_ == null)
                 activities_ = Service.GetAllActivities();
 
-            var activeClientIds = Service.GetActiveClientIds(activities_, sta, end);
+            var activeClientIds = Service.GetActiveClientIds(activities_, start, end);
             var allowedGroupIds = Service.GetUserAllowedGroupIds() ?? new List<int>();
             List<ILocalClient> newClients = new List<ILocalClient>();
 
@@ -63,7 +63,7 @@ namespace TELBELIA.Persistence.Facade.Common
 			}
             else if (Activity == ActivityType.Inactive)
             {
-                exceptedClientIds = exceptedClientIds.Union(Service.GetActiveClientIds(activities_, sta, end)).Distinct().ToList();
+                exceptedClientIds = exceptedClientIds.Union(Service.GetActiveClientIds(activities_, start, end)).Distinct().ToList();
                 newClients = Service.GetAllClientsExcept(exceptedClientIds, allowedGroupIds);
             }
             else
