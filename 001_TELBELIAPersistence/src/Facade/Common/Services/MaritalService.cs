@@ -13,7 +13,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
     {
         public static bool Edit(ILocalClient client)
         {
-            var items = LookupFacade.GetValues(2).ToArray();
+            var items = LookupFacade.GetValues(LookupFacade.MaritalTypeId).ToArray();
             using (var form = new AskItem(items, "LookupValueId", "Value"))
             {
                 form.Value = Get(client);
@@ -46,7 +46,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
         static LookupValue GetLocal(ILocalClient client)
         {
             if (client?.MaritalId == null) return null;
-            return LookupFacade.GetValues(2).FirstOrDefault(x => x.Sort == client.MaritalId);
+            return LookupFacade.GetValues(LookupFacade.MaritalTypeId).FirstOrDefault(x => x.Sort == client.MaritalId);
         }
 
         static LookupValue GetRemote(ILocalClient client)

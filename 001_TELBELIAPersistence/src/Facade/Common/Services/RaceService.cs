@@ -13,7 +13,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
     {
         public static bool Edit(ILocalClient client)
         {
-            var items = LookupFacade.GetValues(3).ToArray();
+            var items = LookupFacade.GetValues(LookupFacade.RaceTypeId).ToArray();
             using (var form = new AskItem(items, "LookupValueId", "Value"))
             {
                 form.Value = Get(client);
@@ -46,7 +46,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
         static LookupValue GetLocal(ILocalClient client)
         {
             if (client?.RaceId == null) return null;
-            return LookupFacade.GetValues(3).FirstOrDefault(x => x.Sort == client.RaceId);
+            return LookupFacade.GetValues(LookupFacade.RaceTypeId).FirstOrDefault(x => x.Sort == client.RaceId);
         }
 
         static LookupValue GetRemote(ILocalClient client)

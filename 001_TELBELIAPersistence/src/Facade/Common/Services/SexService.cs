@@ -13,7 +13,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
     {
         public static bool Edit(ILocalClient client)
         {
-            var items = LookupFacade.GetValues(1).ToArray();
+            var items = LookupFacade.GetValues(LookupFacade.SexTypeId).ToArray();
             using (var form = new AskItem(items, "LookupValueId", "Value"))
             {
                 form.Value = GetRemote(client);
