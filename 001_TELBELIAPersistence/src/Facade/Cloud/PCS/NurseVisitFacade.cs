@@ -42,7 +42,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.PCS
 
         public List<NurseVisit> DownloadCompleted(IDbConnection conn)
         {
-            SQLQuery<NurseVisit> query = new SQLQuery<NurseVisit>(null).Where(x => x.Status == 2);
+            SQLQuery<NurseVisit> query = new SQLQuery<NurseVisit>(null).Where(x => x.Status == (int)NurseVisitStatus.Completed);
 
             return this.List(conn, query,
                 x => x.Id,
@@ -70,7 +70,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.PCS
             {
                 foreach (var item in items)
                 {
-                    item.Status = 3;
+                    item.Status = (int)NurseVisitStatus.Closed;
                     SaverWC.Update(item, tConn, tran,
                         x => x.Status);
                 }
@@ -94,7 +94,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.PCS
 
         public List<NurseVisit> DownloadInitial(IDbConnection conn, string Medicaid)
         {
-            SQLQuery<NurseVisit> query = new SQLQuery<NurseVisit>(null).Where(x => x.Status == 0 && x.Medicaid == Medicaid && x.Medicaid != "");
+            SQLQuery<NurseVisit> query = new SQLQuery<NurseVisit>(null).Where(x => x.Status == (int)NurseVisitStatus.Initial && x.Medicaid == Medicaid && x.Medicaid != "");
 
             return this.List(conn, query);
         }
