@@ -117,8 +117,7 @@ namespace TELBELIA.Persistence.Facade.Common {
                 };
                 result.Add(common);
             }
-            var resultOrdered = result.OrderBy(x => x.Name).ToList();
-            return resultOrdered;
+            return result.OrderBy(x => x.Name).ToList();
         }
 
         public static string GetUserName(int userId) {
@@ -161,8 +160,7 @@ namespace TELBELIA.Persistence.Facade.Common {
         public static List<CommonUser> GetWithoutRemote(bool force = false) {
             if (force)
                 Reset();
-            var users = CommonUserFacade.All;
-            return users;
+            return CommonUserFacade.All;
         }
 
         public static bool Edit(CommonUser user) {

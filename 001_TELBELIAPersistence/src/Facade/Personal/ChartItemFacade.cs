@@ -32,8 +32,7 @@ namespace TELBELIA.Persistence.Facade.Personal
             List<ChartItem> all = ChartItemFacade.Instance.List(conn);
             foreach (ChartItem chi in all)
                 chi.Type = ChartTypeFacade.ById(chi.TypeId, conn);
-            Dictionary<uint, List<ChartItem>> dict = all.GroupBy(x => x.EmployeeId).ToDictionary(x => x.Key, x => x.ToList());
-            return dict;
+            return all.GroupBy(x => x.EmployeeId).ToDictionary(x => x.Key, x => x.ToList());
         }
 
         public static List<ChartItem> GetForEmployee(int employeeId, IDbConnection conn)
