@@ -20,6 +20,6 @@ namespace TELBELIA.Persistence.Facade.Common
             else
                 return false;
         }
-        public static List<string> All => values_ ?? (values_ = values_ = Instance.List(ApplicationService.Current.LocalConnection).Select(x => x.Name).OrderBy(x=>x).ToList());
+        public static List<string> All => values_ ?? (values_ = Instance.List(ApplicationService.Current.LocalConnection).Select(x => x.Name).OrderBy(x=>x).ToList());
     }
 }
