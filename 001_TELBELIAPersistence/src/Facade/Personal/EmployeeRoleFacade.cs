@@ -25,7 +25,7 @@ namespace TELBELIA.Persistence.Facade.Personal
         {
             if(roles_ == null)
             {
-                roles_ = (LoadList(conn, null)).ToDictionary(x => x.EmployeeId, x => x);
+                roles_ = LoadList(conn, null).ToDictionary(x => x.EmployeeId, x => x);
             }
         }
     }

@@ -16,13 +16,13 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
 
         public static Department ById(string db)
         {
-            return (All.Where(x=>x.Database!=null).FirstOrDefault(x=>x.Database.Equals(db, StringComparison.CurrentCultureIgnoreCase)));
+            return All.Where(x=>x.Database!=null).FirstOrDefault(x=>x.Database.Equals(db, StringComparison.CurrentCultureIgnoreCase));
         }
 
 
         public static Department ByUniqueId(string uniqueId)
         {
-            return (All.Where(x => !string.IsNullOrEmpty(x.UniqueId)).FirstOrDefault(x => x.UniqueId.Equals(uniqueId, StringComparison.CurrentCultureIgnoreCase)));
+            return All.Where(x => !string.IsNullOrEmpty(x.UniqueId)).FirstOrDefault(x => x.UniqueId.Equals(uniqueId, StringComparison.CurrentCultureIgnoreCase));
         }
     }
 }

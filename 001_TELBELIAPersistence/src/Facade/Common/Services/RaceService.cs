@@ -20,7 +20,7 @@ namespace TELBELIA.Persistence.Facade.Common.Services
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     string error = string.Empty;
-                    return Save(client, (((LookupValue)form.Value)?.LookupValueId), ref error);
+                    return Save(client, ((LookupValue)form.Value)?.LookupValueId, ref error);
                 }
             }
             return false;
