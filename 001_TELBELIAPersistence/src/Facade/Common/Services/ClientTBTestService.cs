@@ -13,30 +13,30 @@ namespace TELBELIA.Persistence.Facade.Common.Services
 {
     public static class ClientTBTestService
     {
-        public static bool Edit(ILocalClient client, ClientTBTest room)
+        public static bool Edit(ILocalClient client, ClientTBTest test)
         {
             if (client?.RemoteId == null) return false;
-            var editForm = new EditClientTBTestForm(room);
+            var editForm = new EditClientTBTestForm(test);
             if (editForm.ShowDialog() != System.Windows.Forms.DialogResult.OK) return false;
-            room.SourceDb = null;
-            ClientTBTestFacade.ApplyTimestamp(room, ApplicationService.Current.CurrentUserName);
-            ClientTBTestFacade.Instance.Save(room);
+            test.SourceDb = null;
+            ClientTBTestFacade.ApplyTimestamp(test, ApplicationService.Current.CurrentUserName);
+            ClientTBTestFacade.Instance.Save(test);
             return true;
         }
 
         public static bool AddNew(ILocalClient client, DateTime date)
         {
             if (client?.RemoteId == null) return false;
-            var newRoom = new ClientTBTest
+            var newTest = new ClientTBTest
             {
                 ClientId = client.RemoteId.Value,
                 Date = date,
             };
-            var editForm = new EditClientTBTestForm(newRoom);
+            var editForm = new EditClientTBTestForm(newTest);
             if (editForm.ShowDialog() != DialogResult.OK) return false;
-            newRoom.SourceDb = null;
-            ClientTBTestFacade.ApplyTimestamp(newRoom, ApplicationService.Current.CurrentUserName);
-            ClientTBTestFacade.Instance.Save(newRoom);
+            newTest.SourceDb = null;
+            ClientTBTestFacade.ApplyTimestamp(newTest, ApplicationService.Current.CurrentUserName);
+            ClientTBTestFacade.Instance.Save(newTest);
             return true;
         }
 
