@@ -82,7 +82,7 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
 
             return true;
         }
-        static bool CheckIfStringIsEmpty(string name, string value, out string error, int minLength = 2)
+        static bool CheckIfStringIsNotEmpty(string name, string value, out string error, int minLength = 2)
         {
             error = string.Empty;
 
@@ -103,11 +103,11 @@ namespace TELBELIA.Persistence.Facade.Cloud.Common
             {
                 error = "Client is null";
             }
-            else if (!CheckIfStringIsEmpty("Legal Last Name", remoteClient.LegalLastName, out error))
+            else if (!CheckIfStringIsNotEmpty("Legal Last Name", remoteClient.LegalLastName, out error))
             {
                 return error;
             }
-            else if (!CheckIfStringIsEmpty("Legal First Name", remoteClient.LegalFirstName, out error))
+            else if (!CheckIfStringIsNotEmpty("Legal First Name", remoteClient.LegalFirstName, out error))
             {
                 return error;
             }
