@@ -7,7 +7,7 @@ using Xunit;
 
 namespace TELBELIA.Tests
 {
-    /// <summary>Job 9 on this machine's MariaDB: Manager.Drivers.ImportTransportDrivers and Provider.All.</summary>
+    /// <summary>Importing transport drivers on this machine's MariaDB: Manager.Drivers.ImportTransportDrivers and Provider.All.</summary>
     public class RemoteServerTests
     {
         const string Settings = "Server=127.0.0.1;Port=3306;User Id=telbelia;Password=telbelia;Database=";
